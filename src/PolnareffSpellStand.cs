@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Contains no behaviour.
+/// </summary>
+public class PolnareffSpellStand : MonoBehaviour
+{
+}
