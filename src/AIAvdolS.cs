@@ -61,7 +61,7 @@ public class AIAvdolS : AI
                 // dive.
                 if (JumpTowardsV2(actionPoint, 1))
                 {
-                    if (isFacingV2(AlertTarget.transform.position))
+                    if (IsFacingV2(AlertTarget.transform.position))
                     {
                         // Within 3 units of the target, a fixed forward dive is used instead of
                         // one aimed at the target.

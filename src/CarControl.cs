@@ -36,7 +36,7 @@ public class CarControl : Unit
         }
         // X stops only when both arrows are released. If both are held, the right check runs last,
         // so the car moves right.
-        if (inputManager.ArrowLeft == InputManager.ButtonStates.ButtonNotPressed && inputManager.ArrowRight == InputManager.ButtonStates.ButtonNotPressed)
+        if (inputManager.ArrowLeft == InputManager.ButtonStates.Off && inputManager.ArrowRight == InputManager.ButtonStates.Off)
         {
             MoveX(0);
         }
@@ -62,7 +62,7 @@ public class CarControl : Unit
         }
         // Braking is -4 up to 200 and -6 above. Speed can dip below zero for one frame (e.g. 2 - 4
         // = -2) before being clamped to 0 on the next frame.
-        if (inputManager.AButton == InputManager.ButtonStates.ButtonNotPressed)
+        if (inputManager.AButton == InputManager.ButtonStates.Off)
         {
             if (currSpeedY <= 0)
             {

@@ -187,7 +187,7 @@ public class Dio : PlayerControl
     protected override void AnimationSpellEnter()
     {
         // Control is taken away for the whole spell animation.
-        CtrlFalse();
+        CtrlFalse(-1);
     }
 
     void AnimSpell1()

@@ -18,7 +18,7 @@ public class GunnerPosition : Weapon
     /// Places one pooled bullet at shootPoint, rotated 180 degrees about Y when facing left. Does
     /// nothing when the pool returns null.
     /// </summary>
-    public void Fire(bool isFacingRight, Transform Target)
+    public void Fire(bool isFacingRight, Transform Target = null)
     {
         GameObject Bullet = objectPooler.GetPooledGameObject();
          

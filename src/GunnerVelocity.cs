@@ -23,7 +23,7 @@ public class GunnerVelocity : Weapon
 	
 	int initSA;
 
-    public void Fire(bool isFacingRight, Transform Target) 
+    public void Fire(bool isFacingRight, Transform Target = null) 
     {
         // A paused gunner fires nothing.
         if(theWorld) return;

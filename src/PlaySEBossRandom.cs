@@ -10,7 +10,6 @@ public class PlaySEBossRandom : StateMachineBehaviour
         // throws.
         int i = Random.Range(0, Sfx.Length);
         AudioClip a = Sfx[i];
-        // The Unit must be on the same object as the Animator, not on a parent.
-        animator.GetComponent<Unit>().soundManager.PlayBossSE(a);
+        PersistentSingleton<SoundManager>.Instance.PlayBossSE(a);
     }
 }

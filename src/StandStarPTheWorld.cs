@@ -6,6 +6,7 @@ public class StandStarPTheWorld : PlayerStand
 {
     public Damager[] damagers;
     public GameObject jjArt;
+    [SerializeField] private PlayerControl playerControl;
 
     public void AnimClearIgnoreList()
     {

@@ -140,4 +140,12 @@ public class UISlider : MonoBehaviour
             animator.SetTrigger("Blink");
         }
     }
+
+    public void AnimIntro()
+    {
+        if (animator != null)
+        {
+            animator.SetTrigger("Intro");
+        }
+    }
 }

@@ -233,6 +233,23 @@ public class Unit : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Raises the maximum only; UpdataHPmax shows it on the bar.
+    /// </summary>
+    public void GainMaximumHp(int amount)
+    {
+        MaximumHP += amount;
+    }
+
+    public void UpdataHPmax()
+    {
+        if (hpSlider != null)
+        {
+            hpSlider.UpdateMaxValue(MaximumHP);
+            hpSlider.UpdateValue(CurrentHP);
+        }
+    }
+
     public void Heal(int num)
     {
         UpdataHP(num);
@@ -385,7 +402,7 @@ public class Unit : MonoBehaviour
     /// Freezes the scene by tag: animators to speed 0, platforms stopped, AI actions disabled,
     /// bullets and environment told to freeze. TheWorldExit must undo each group in the same way.
     /// </summary>
-    protected void TheWorld()
+    public void TheWorld()
     {
         GameObject[] gs;
 
@@ -438,7 +455,7 @@ public class Unit : MonoBehaviour
     /// Restores animator speed to 1 rather than any earlier value, so animators that ran at another
     /// speed come back at 1.
     /// </summary>
-    protected void TheWorldExit()
+    public void TheWorldExit()
     {
         GameObject[] gs;
 

@@ -48,6 +48,19 @@ public class UnitMP : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Raises the maximum and shows it on the bar at once.
+    /// </summary>
+    public void GainMaximumMp(int amount)
+    {
+        MaximumMP += amount;
+        if (mpSlider != null)
+        {
+            mpSlider.UpdateMaxValue(MaximumMP);
+            mpSlider.UpdateValue(CurrentMP);
+        }
+    }
+
     public void SetRegening(bool b)
     {
         regening = b;
