@@ -100,19 +100,20 @@ namespace UnityEngine
             return live;
         }
 
-        /// <summary>Brings the messages of an object and its children up to date with their state.</summary>
+        /// <summary>Brings the messages of an object and its children up to date with their state; children
+        /// first, so a parent that reaches into its parts in Awake finds them awake.</summary>
         internal static void Sync(GameObject go)
         {
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                Sync(child.gameObject);
+            }
             foreach (Component c in go.components.ToArray())
             {
                 if (c is MonoBehaviour mb)
                 {
                     SyncBehaviour(mb);
                 }
-            }
-            foreach (Transform child in go.transform.children.ToArray())
-            {
-                Sync(child.gameObject);
             }
         }
 
