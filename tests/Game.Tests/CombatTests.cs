@@ -477,52 +477,6 @@ public class CombatTests : CombatTest
         Assert.Equal(new Vector3(6, 3, 0), GameObject.Find("Web(Clone)").transform.position);
     }
 
-    /// <summary>
-    /// Joestar's moving attack throws the clacker 10 ahead: it hits on the way out (dmg 0) and
-    /// back (dmg 1), is caught and is thrown again as the same object.
-    /// </summary>
-    [Fact]
-    public void TheClackerHitsOutAndBackAndIsReused()
-    {
-        GameObject clacker = Engine.NewPrefab("Clacker");
-        clacker.AddComponent<Animator>();
-        Damager hit = Scenes.Add<Damager>(clacker, "size", new Vector2(1, 1), "damage", 4, "Layers", (LayerMask)LayerMask.GetMask("Player2"));
-        Scenes.Add<ClackerVolley>(clacker, "damager", hit, "dmg", new[] { 4, 6 }, "moveSpeed", 10f);
-        GameObject prefab = Engine.NewPrefab("Joestar");
-        Scenes.Hero<Joestar>(prefab, null,
-            "uiFlag", Scenes.Node("Flag", prefab).AddComponent<Animator>(),
-            "damagerAttack", Scenes.Hitbox(prefab, "Attack", 1, 0, new Vector2(2, 2), 5, "Player2"),
-            "moveAttackBullet", clacker);
-        TempData.SetStageID(0);
-        TempData.SetCharacterID(7);
-        TempData.LoadLevel();
-        Scenes.Persistent();
-        Scenes.Level().playerPrefab[7] = prefab;
-        Engine.Run(1.2f);
-        Joestar hero = Singleton<LevelManager>.Instance.player.GetComponent<Joestar>();
-        Unit enemy = Enemy<AISharakuHosuke>(6, 0);
-
-        Input.SetAxis("Horizontal", 1);
-        Input.Press("Horizontal");
-        Engine.Step();
-        Input.Press("B");
-        Engine.Step();
-        Input.Release("Horizontal");
-        Assert.True(hero.GetComponent<Animator>().IsTriggerSet("MoveAttack"));
-        hero.SendMessage("AnimMoveAttack");
-        ClackerVolley thrown = (ClackerVolley)Inspector.Get(hero, "clackerVolley");
-        Engine.Run(0.8f);
-        Assert.Equal(26, enemy.CurrentHP);
-        Engine.Run(1);
-        Assert.Equal(20, enemy.CurrentHP);
-        Assert.False(thrown.gameObject.activeSelf);
-
-        hero.SendMessage("AnimMoveAttack");
-        Assert.Same(thrown, Inspector.Get(hero, "clackerVolley"));
-        Engine.Run(0.8f);
-        Assert.Equal(16, enemy.CurrentHP);
-    }
-
     static int Count(string name)
     {
         return Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name).Length;

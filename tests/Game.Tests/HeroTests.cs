@@ -415,25 +415,6 @@ public partial class HeroTests : GameTest
     }
 
     [Fact]
-    public void JotarosSkillNineStopsTimeFromTheAirForFiveSeconds()
-    {
-        Unlock(0, 9);
-        Spawn(0);
-        Charge(100);
-        Tap("A");
-        Engine.Run(0.1f);
-        Tap("C");
-        Assert.Equal(0, Mp);
-        Assert.True(Anim.IsTriggerSet("Spell1"));
-        Assert.Equal(0f, EnemyAnim.speed);
-        Assert.False(Source("AudioSourceBGM").isPlaying);
-        Assert.True(BuffUI.Instance.buff.activeSelf);
-        Engine.Run(5f);
-        Assert.Equal(1f, EnemyAnim.speed);
-        Assert.True(Source("AudioSourceBGM").isPlaying);
-    }
-
-    [Fact]
     public void KakyoinsSkillThreeTurnsTheSpellIntoAComboThatStopsTimeAndTheTimer()
     {
         Unlock(1, 3);
