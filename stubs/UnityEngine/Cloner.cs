@@ -79,7 +79,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    if (!engineType && !((f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serialized(f.FieldType)))
+                    if (!engineType && !SerializedField(f))
                     {
                         continue;
                     }
@@ -117,6 +117,14 @@ namespace UnityEngine
 
         /// <summary>Types the engine serializes: primitives, enums, strings, engine objects, structs and
         /// [Serializable] classes, and arrays or lists of those.</summary>
+        /// <summary>A script's field that Unity's serializer keeps: public or [SerializeField], not
+        /// [NonSerialized], of a type the engine serializes.</summary>
+        internal static bool SerializedField(FieldInfo f)
+        {
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute))
+                && Serialized(f.FieldType);
+        }
+
         internal static bool Serialized(Type t)
         {
             if (t.IsArray)

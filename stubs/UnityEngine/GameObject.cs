@@ -213,9 +213,8 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField));
-                    bool collection = f.FieldType.IsArray || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>));
-                    if (serialized && collection && !f.IsNotSerialized && f.GetValue(c) == null)
+                    bool collection = f.FieldType.IsArray || f.FieldType.IsGenericType;
+                    if (collection && Cloner.SerializedField(f) && f.GetValue(c) == null)
                     {
                         f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
                     }
