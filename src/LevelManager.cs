@@ -157,7 +157,8 @@ public class LevelManager : Singleton<LevelManager>
 		SaveData.StageCleard(stageID, new StageResult(Singleton<GamePoints>.Instance.GetBeatPoints(stageID), false));
 
 		//플레이어
-        player.GetComponent<PlayerControl>().Victory();
+        if (player.GetComponent<PlayerControl>() != null)
+            player.GetComponent<PlayerControl>().Victory();
 
 		//사운드
 		PersistentSingleton<SoundManager>.Instance.PlayMiniVictoryBGM();
