@@ -123,15 +123,18 @@ public class InputManager : MonoBehaviour
 	/// </summary>
 	private void GetInputButtons()
 	{
-		// While the axis is held, the sign picks the direction. An axis of exactly 0 sets neither.
+		// While the axis is held, the sign picks the direction and releases the other one. An axis
+		// of exactly 0 sets neither.
 		if (Input.GetButton("Horizontal"))
 		{
 			float axis = Input.GetAxis("Horizontal");
 
 			if(axis > 0){	
 				ArrowRight = ButtonStates.ButtonPressed;
+				if (ArrowLeft != ButtonStates.Off) ArrowLeft = ButtonStates.ButtonUp;
 			}else if(axis < 0){		
 				ArrowLeft = ButtonStates.ButtonPressed;
+				if (ArrowRight != ButtonStates.Off) ArrowRight = ButtonStates.ButtonUp;
 			}
 		}
 
@@ -140,15 +143,11 @@ public class InputManager : MonoBehaviour
 			float axis = Input.GetAxis("Horizontal");
 			
 			if(axis > 0){
-				// A return here skips every later check in this method for this frame, including
-				// the vertical and action buttons.
-				if (ArrowRight != ButtonStates.Off){
-					return;}
-				ArrowRight = ButtonStates.ButtonDown;
+				if (ArrowRight == ButtonStates.Off){
+					ArrowRight = ButtonStates.ButtonDown;}
 			}else if(axis < 0){
-				if (ArrowLeft != ButtonStates.Off){
-					return;}
-				ArrowLeft = ButtonStates.ButtonDown;
+				if (ArrowLeft == ButtonStates.Off){
+					ArrowLeft = ButtonStates.ButtonDown;}
 			}
 		}
 
@@ -174,13 +173,11 @@ public class InputManager : MonoBehaviour
 			float axis = Input.GetAxis("Vertical");
 
 			if(axis > 0){
-				if (ArrowUp != ButtonStates.Off){
-					return;}
-				ArrowUp = ButtonStates.ButtonDown;
+				if (ArrowUp == ButtonStates.Off){
+					ArrowUp = ButtonStates.ButtonDown;}
 			}else if(axis < 0){
-				if (ArrowDown != ButtonStates.Off){
-					return;}
-				ArrowDown = ButtonStates.ButtonDown;
+				if (ArrowDown == ButtonStates.Off){
+					ArrowDown = ButtonStates.ButtonDown;}
 			}
 		}
 
@@ -195,61 +192,52 @@ public class InputManager : MonoBehaviour
 		// again.
 		if (Input.GetButtonDown("A"))
 		{
-			if (AButton != ButtonStates.Off){
-				return;}
-			AButton = ButtonStates.ButtonDown;
+			if (AButton == ButtonStates.Off){
+				AButton = ButtonStates.ButtonDown;}
 		}
-		// A release counts only if the button was down or pressed. Otherwise the method returns
-		// and the later buttons are not checked this frame.
+		// A release counts only if the button was down or pressed.
 		if (Input.GetButtonUp("A"))
 		{
-			if (AButton != ButtonStates.ButtonPressed &&
-				AButton != ButtonStates.ButtonDown){
-				return;}
-			AButton = ButtonStates.ButtonUp;
+			if (AButton == ButtonStates.ButtonPressed ||
+				AButton == ButtonStates.ButtonDown){
+				AButton = ButtonStates.ButtonUp;}
 		}
 		if (Input.GetButtonDown("B"))
 		{
-			if (BButton != ButtonStates.Off){
-				return;}
-			BButton = ButtonStates.ButtonDown;
+			if (BButton == ButtonStates.Off){
+				BButton = ButtonStates.ButtonDown;}
 		}
 
 		if (Input.GetButtonUp("B"))
 		{
-			if (BButton != ButtonStates.ButtonPressed &&
-				BButton != ButtonStates.ButtonDown){
-				return;}
-			BButton = ButtonStates.ButtonUp;
+			if (BButton == ButtonStates.ButtonPressed ||
+				BButton == ButtonStates.ButtonDown){
+				BButton = ButtonStates.ButtonUp;}
 		}
 
 		if (Input.GetButtonDown("C"))
 		{
-			if (CButton != ButtonStates.Off){
-				return;}
-			CButton = ButtonStates.ButtonDown;
+			if (CButton == ButtonStates.Off){
+				CButton = ButtonStates.ButtonDown;}
 		}
 
 		if (Input.GetButtonUp("C"))
 		{
-			if (CButton != ButtonStates.ButtonPressed &&
-				CButton != ButtonStates.ButtonDown){
-				return;}
-			CButton = ButtonStates.ButtonUp;
+			if (CButton == ButtonStates.ButtonPressed ||
+				CButton == ButtonStates.ButtonDown){
+				CButton = ButtonStates.ButtonUp;}
 		}
 
 		if (Input.GetButtonDown("D"))
 		{
-			if (DButton != ButtonStates.Off){
-				return;}
-			DButton = ButtonStates.ButtonDown;
+			if (DButton == ButtonStates.Off){
+				DButton = ButtonStates.ButtonDown;}
 		}
 		if (Input.GetButtonUp("D"))
 		{
-			if (DButton != ButtonStates.ButtonPressed &&
-				DButton != ButtonStates.ButtonDown){
-				return;}
-			DButton = ButtonStates.ButtonUp;
+			if (DButton == ButtonStates.ButtonPressed ||
+				DButton == ButtonStates.ButtonDown){
+				DButton = ButtonStates.ButtonUp;}
 		}
 	}
 

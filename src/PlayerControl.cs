@@ -618,6 +618,7 @@ public class PlayerControl : Unit
             Singleton<AbysmManager>.Instance.IggyIng(v2, this);
             Iggy(true);
         }
+        else if (tt == 1) UpdataHPdeath();
     }
 
     public void Iggy(bool enter)

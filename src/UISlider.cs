@@ -37,13 +37,13 @@ public class UISlider : MonoBehaviour
             case 0:
                 // Types 0 and 1 draw one unit of width per 2 HP, and bg is 2 wider than the fill
                 // as a border. A max of 200 gives a fill of 100 and a bg of 102.
-                bg.sizeDelta = new Vector2(Mathf.Ceil(maxValue / 2) + 2, bg.sizeDelta.y);
-                fill[1].sizeDelta = new Vector2(Mathf.Ceil(maxValue / 2), fill[1].sizeDelta.y);
+                bg.sizeDelta = new Vector2(Mathf.Ceil(maxValue / 2f) + 2, bg.sizeDelta.y);
+                fill[1].sizeDelta = new Vector2(Mathf.Ceil(maxValue / 2f), fill[1].sizeDelta.y);
                 // The trailing bar starts full, so the first hit animates down from the maximum.
-                currentFillAmount = Mathf.Ceil(maxValue / 2);
+                currentFillAmount = Mathf.Ceil(maxValue / 2f);
                 break;
             case 1:
-                bg.sizeDelta = new Vector2(Mathf.Ceil(maxValue / 2) + 2, bg.sizeDelta.y);
+                bg.sizeDelta = new Vector2(Mathf.Ceil(maxValue / 2f) + 2, bg.sizeDelta.y);
                 break;
             case 5:
                 currentFillAmount = fillX;
@@ -59,7 +59,7 @@ public class UISlider : MonoBehaviour
         switch (type)
         {
             case 0:
-                fill[0].sizeDelta = new Vector2(Mathf.Ceil(value / 2), fill[0].sizeDelta.y);
+                fill[0].sizeDelta = new Vector2(Mathf.Ceil(value / 2f), fill[0].sizeDelta.y);
                 if (bufferedFillingCoroutine != null)
                 {
                     StopCoroutine(bufferedFillingCoroutine);
@@ -73,7 +73,7 @@ public class UISlider : MonoBehaviour
                 {
                     if (fill[i] != null)
                     {
-                        fill[i].sizeDelta = new Vector2(Mathf.Ceil(value / 2), fill[i].sizeDelta.y);
+                        fill[i].sizeDelta = new Vector2(Mathf.Ceil(value / 2f), fill[i].sizeDelta.y);
                     }
                 }
                 break;
@@ -104,7 +104,7 @@ public class UISlider : MonoBehaviour
         if (type == 0)
         {
             // Type 0 uses the same half-HP scale as UpdateMaxValue. Other types scale to fillX.
-            targetFillAmount = Mathf.Ceil(value / 2);
+            targetFillAmount = Mathf.Ceil(value / 2f);
         }
         else
         {

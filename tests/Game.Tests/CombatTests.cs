@@ -652,22 +652,23 @@ public class CombatTests : CombatTest
 
     #region HUD
     /// <summary>
-    /// The hero's bar (type 0, one unit per 2 HP) drops at once, its trailing fill a second later.
+    /// The hero's bar (type 0, one unit per 2 HP, rounded up: 1 HP still shows) drops at once, its
+    /// trailing fill a second later.
     /// </summary>
     [Fact]
     public void TheHerosHpBarShowsAHitAndTrailsIt()
     {
         GameObject hero = Level();
         UISlider bar = hero.GetComponent<PlayerControl>().hpSlider;
-        Hit(0, 0, 10, "Player1");
+        Hit(0, 0, 99, "Player1");
         Engine.Step();
-        Assert.Equal("90/100", ((Text)Inspector.Get(bar, "hpNum")).text);
-        Assert.Equal(45, bar.fill[0].sizeDelta.x);
+        Assert.Equal("1/100", ((Text)Inspector.Get(bar, "hpNum")).text);
+        Assert.Equal(1, bar.fill[0].sizeDelta.x);
         Assert.Equal(52, bar.bg.sizeDelta.x);
         Engine.Run(0.9f);
         Assert.Equal(50, bar.fill[1].sizeDelta.x);
         Engine.Run(0.7f);
-        Assert.Equal(45, bar.fill[1].sizeDelta.x);
+        Assert.Equal(1, bar.fill[1].sizeDelta.x);
     }
 
     /// <summary>

@@ -325,18 +325,20 @@ public class LevelTests : GameTest
     }
 
     /// <summary>
-    /// With no tries left, or for a hero Iggy does not carry (Dio, 4), the pit kills and the stage
-    /// is lost.
+    /// With no tries left, or for a hero the pit's type does not carry (type 0: Dio, 4; type 1: all
+    /// but gac), the pit kills and the stage is lost.
     /// </summary>
     [Theory]
-    [InlineData(0, 0)]
-    [InlineData(3, 4)]
-    public void PitKillsWithoutTriesOrForAHeroIggyDoesNotCarry(int tries, int charName)
+    [InlineData(0, 0, 0)]
+    [InlineData(3, 4, 0)]
+    [InlineData(3, 0, 1)]
+    public void PitKillsWithoutTriesOrForAHeroIggyDoesNotCarry(int tries, int charName, int type)
     {
         GameObject hero = Level();
         Pit();
         AbysmManager manager = Singleton<AbysmManager>.Instance;
         Inspector.Set(manager, "times", tries);
+        Inspector.Set(manager, "type", type);
         PlayerControl control = hero.GetComponent<PlayerControl>();
         Inspector.Set(control, "charName", Enum.ToObject(Inspector.Get(control, "charName").GetType(), charName));
 
@@ -467,6 +469,34 @@ public class LevelTests : GameTest
         Engine.Step();
         Assert.Equal(InputManager.ButtonStates.ButtonPressed, State("ArrowDown"));
         Assert.Equal(InputManager.ButtonStates.Off, State("ArrowUp"));
+    }
+
+    /// <summary>
+    /// A button pressed or released on the frame an arrow is first pressed counts, and turning back
+    /// without letting go releases the arrow left behind.
+    /// </summary>
+    [Fact]
+    public void ButtonsChangedWithAnArrowCountAndTurningBackReleasesTheOtherArrow()
+    {
+        GameObject hero = Level();
+        Input.Press("B");
+        Engine.Step();
+        Input.SetAxis("Horizontal", 1);
+        Input.Press("Horizontal");
+        Input.Press("A");
+        Input.Release("B");
+        Engine.Step();
+        Assert.Equal(InputManager.ButtonStates.ButtonPressed, State("AButton"));
+        Assert.Equal(InputManager.ButtonStates.Off, State("BButton"));
+
+        Input.SetAxis("Horizontal", -1);
+        Engine.Step();
+        Input.SetAxis("Horizontal", 1);
+        Engine.Step();
+        Assert.Equal(InputManager.ButtonStates.Off, State("ArrowLeft"));
+        float x = hero.transform.position.x;
+        Engine.Run(0.2f);
+        Assert.True(hero.transform.position.x > x);
     }
 
     [Theory]
