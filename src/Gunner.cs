@@ -1,6 +1,7 @@
 /// <summary>
-/// Base of GunnerBobobo and GunnerShoot: a Weapon with its pause (TheWorld) and lifetime.
+/// Base of GunnerBobobo and GunnerShoot: a Bullet, so that Unit.TheWorld and TheWorldExit reach
+/// the Bullet-tagged gunners through their Bullet component, with the pause and lifetime of Weapon.
 /// </summary>
-public class Gunner : Weapon
+public class Gunner : Bullet
 {
 }

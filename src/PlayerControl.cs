@@ -71,6 +71,12 @@ public class PlayerControl : Unit
 
     public override void Awake()
     {
+        // Max HP and MP upgrades picked up in earlier runs (20 each, as Items gives them), raised
+        // before Unit.Awake runs Upgrade and fills HP.
+        PlayerData playerData = ReadAllText.PlayerData();
+        GainMaximumHp(20 * playerData.MaxHpUp);
+        playerMP.GainMaximumMp(20 * playerData.MaxMpUp);
+
         base.Awake();
 
         inputManager = GameObject.Find("Control").GetComponent<InputManager>();

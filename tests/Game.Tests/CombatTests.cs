@@ -484,6 +484,10 @@ public class CombatTests : CombatTest
     #endregion
 
     #region Items
+    /// <summary>
+    /// A max HP upgrade raises the bar at once, is saved as collected (turning into a potion
+    /// thereafter), and the hero of the next run starts with the raised maximum.
+    /// </summary>
     [Fact]
     public void AMaxHpUpgradePickedUpRaisesTheBarAndIsSavedAsCollected()
     {
@@ -503,10 +507,15 @@ public class CombatTests : CombatTest
         Engine.Step();
         Assert.Null(UnityEngine.Object.FindObjectOfType<Items>());
         Assert.Equal(new Vector3(20, 0, 0), GameObject.Find("Potion0(Clone)").transform.position);
+
+        Restart();
+        Assert.Equal(120, Hero.MaximumHP);
+        Assert.Equal(120, Hero.CurrentHP);
     }
 
     /// <summary>
-    /// A max MP upgrade saves its id and one MP upgrade; Iggy always saves slot 9 and the Iggy flag.
+    /// A max MP upgrade saves its id and one MP upgrade, and the next run's hero has 20 more MP;
+    /// Iggy always saves slot 9 and the Iggy flag.
     /// </summary>
     [Theory]
     [InlineData(3, 5, 5, 1, false)]
@@ -520,7 +529,20 @@ public class CombatTests : CombatTest
         Assert.Equal(slot, Array.IndexOf(ReadAllText.CollectItems().Collected, true));
         Assert.Equal(mpUps, ReadAllText.PlayerData().MaxMpUp);
         Assert.Equal(iggy, ReadAllText.PlayerData().Iggy);
+
+        Restart();
+        Assert.Equal(100 + 20 * mpUps, (int)Inspector.Get(Hero.GetComponent<PlayerMP>(), "MaximumMP"));
+        Assert.Equal(100, Hero.MaximumHP);
     }
+
+    /// <summary>The level menu's restart, and the new hero spawned.</summary>
+    static void Restart()
+    {
+        UnityEngine.Object.FindObjectOfType<MenuUI>().Restart2();
+        Engine.Run(1.3f);
+    }
+
+    static PlayerControl Hero => Singleton<LevelManager>.Instance.player.GetComponent<PlayerControl>();
 
     /// <summary>
     /// A salve of type 0 heals HP up to the maximum, type 1 gives MP; the hero takes it, an enemy
@@ -589,8 +611,9 @@ public class CombatTests : CombatTest
 
     #region Time stop
     /// <summary>
-    /// Jotaro's air spell (skill 9) stops time for five seconds: enemies, bullets, moving platforms
-    /// and environment bodies hold still under a tint and a buff icon, then go on as they were.
+    /// Jotaro's air spell (skill 9) stops time for five seconds: enemies, bullets, gunners, moving
+    /// platforms and environment bodies hold still under a tint and a buff icon, then go on as they
+    /// were.
     /// </summary>
     [Fact]
     public void AStopInTimeFreezesTheLevelForFiveSeconds()
@@ -605,6 +628,9 @@ public class CombatTests : CombatTest
         GameObject crate = Body("Crate", -3, 6, "Environment", "Default");
         crate.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
         crate.AddComponent<Environment>();
+        GameObject gunner = Scenes.Node("Gunner", null, 8, 3);
+        gunner.tag = "Bullet";
+        Scenes.Add<GunnerBobobo>(gunner, "instGO", Engine.NewPrefab("Shot"), "shootPoint", gunner.transform, "attackSpeed", 0.05f);
         Scenes.Wake();
         GameObject bullet = UnityEngine.Object.Instantiate(BulletPrefab<BulletVelocity>(10, "Speed", 3f, "ay", -0.05f), new Vector3(3, 3, 0), Quaternion.identity);
         bullet.GetComponent<BulletVelocity>().SetVelocity(90, true);
@@ -619,14 +645,17 @@ public class CombatTests : CombatTest
         Transform[] frozen = { enemy.transform, platform.transform, crate.transform, bullet.transform };
         Vector3[] at = Array.ConvertAll(frozen, t => t.position);
         Vector2 velocity = (Vector2)Inspector.Get(bullet.GetComponent<BulletVelocity>(), "initVelocity");
+        int shots = Count("Shot(Clone)");
         Engine.Run(2.5f);
         Assert.Equal(at, Array.ConvertAll(frozen, t => t.position));
+        Assert.Equal(shots, Count("Shot(Clone)"));
         Assert.Equal(0, enemy.GetComponent<Animator>().speed);
         Assert.Equal(0.5f, ((Image)Inspector.Get(Singleton<TheWorldColorS>.Instance, "tint")).color.a);
         Assert.InRange(Singleton<BuffUI>.Instance.fill.fillAmount, 0.45f, 0.55f);
 
         Engine.Run(2.6f);
         Assert.All(frozen, t => Assert.NotEqual(at[Array.IndexOf(frozen, t)], t.position));
+        Assert.True(Count("Shot(Clone)") > shots);
         Assert.Equal(1, enemy.GetComponent<Animator>().speed);
         Assert.Equal(0, ((Image)Inspector.Get(Singleton<TheWorldColorS>.Instance, "tint")).color.a);
         Assert.False(Singleton<BuffUI>.Instance.buff.activeSelf);
