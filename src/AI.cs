@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Brain of every enemy, boss and summon. While awake and deciding it makes a decision whenever no
-/// action runs (AutoDecision), then advances the running action (UpdateAction). A boss starts
+/// Brain of every enemy, boss and summon. While awake and deciding it makes a decision each frame
+/// its animator is in Idle (AutoDecision), then advances the running action (UpdateAction). A boss starts
 /// asleep: its intro starts when it comes into the camera's view, and BossIntroExit wakes it.
 /// </summary>
 public class AI : Unit
@@ -109,8 +109,10 @@ public class AI : Unit
             }
         }
 
-        // A new decision comes only once the running action has ended (ActionToIdle).
-        if (currentAction == Action.none)
+        // A new decision comes once the animation that ends an action (ActionToIdle, or
+        // currentAction none and a trigger) is back in Idle; a unit without an animator decides
+        // whenever no action runs.
+        if (animator != null ? animator.GetCurrentAnimatorStateInfo(0).IsName("Idle") : currentAction == Action.none)
         {
             AutoDecision();
         }
@@ -379,7 +381,7 @@ public class AI : Unit
     }
 
     /// <summary>
-    /// Ends the running action, which lets the next decision come.
+    /// Ends the running action: the next decision comes once the animation is back in Idle.
     /// </summary>
     protected void ActionToIdle()
     {

@@ -1,4 +1,5 @@
-// Part of a stand-in for the Unity engine, not the engine: an Animator that keeps its parameters and plays nothing.
+// Part of a stand-in for the Unity engine, not the engine: an Animator that keeps its parameters and its current
+// state, and plays nothing.
 using System;
 using System.Collections.Generic;
 
@@ -20,14 +21,21 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
+        readonly string state;
+
+        internal AnimatorStateInfo(string state) => this.state = state;
+
+        public bool IsName(string name) => state == name;
     }
 
-    /// <summary>Keeps every parameter set on it (listed in parameters). No clips play: animation events and
-    /// state callbacks are called by whoever drives the game.</summary>
+    /// <summary>Keeps every parameter set on it (listed in parameters) and a current state: "Idle" at first, then
+    /// the state a trigger of the same name leads to, or the one Play names. No clips play: animation events,
+    /// state callbacks and the return to Idle at a clip's end are called by whoever drives the game.</summary>
     public class Animator : Behaviour
     {
         [NonSerialized] readonly Dictionary<string, AnimatorControllerParameterType> types = new Dictionary<string, AnimatorControllerParameterType>();
         [NonSerialized] readonly Dictionary<string, float> values = new Dictionary<string, float>();
+        [NonSerialized] string state = "Idle";
 
         public float speed = 1f;
 
@@ -52,7 +60,15 @@ namespace UnityEngine
 
         float Get(string name) => values.TryGetValue(name, out float v) ? v : 0f;
 
-        public void SetTrigger(string name) => Set(name, AnimatorControllerParameterType.Trigger, 1f);
+        public void SetTrigger(string name)
+        {
+            Set(name, AnimatorControllerParameterType.Trigger, 1f);
+            state = name;
+        }
+
+        public void Play(string stateName) => state = stateName;
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
 
         public void ResetTrigger(string name) => Set(name, AnimatorControllerParameterType.Trigger, 0f);
 

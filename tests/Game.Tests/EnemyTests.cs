@@ -63,6 +63,7 @@ public class EnemyTests : CombatTest
         Assert.False(stave.activeSelf);
 
         ScriptableObject.CreateInstance<BossIntroExit>().OnStateExit(animator, default, 0);
+        animator.Play("Idle");
         Engine.Step();
         Assert.True(stave.activeSelf);
         Assert.True(animator.IsTriggerSet("MoveAttack"));
@@ -75,6 +76,31 @@ public class EnemyTests : CombatTest
         Assert.True(hero.GetComponent<Animator>().IsTriggerSet("Victory"));
         Assert.True(Singleton<LevelManager>.Instance.animWinUI.IsTriggerSet("on"));
         Assert.InRange(ReadAllText.StageResults().stageResults[0].ClearTime, 1, 10);
+    }
+
+    /// <summary>
+    /// A decision that only starts an animation (Meng's move attack) is made once until the clip
+    /// is back in Idle, then again; Pukapelly, ending its charge in Idle, charges again.
+    /// </summary>
+    [Fact]
+    public void AnEnemyDecidesAgainOnlyOnceItsAnimationIsBackInIdle()
+    {
+        Level();
+        GameObject stave = Scenes.Off(Scenes.Node("Stave"));
+        Animator meng = Enemy<AIMeng>(6, 0, "bossAction", Scenes.Clips("meng", 2), "stave", stave).GetComponent<Animator>();
+        Animator pukapelly = Enemy<AIPukapelly>(4, 2, "attackSpeed", new[] { 0.5f }).GetComponent<Animator>();
+        Engine.Step();
+        Assert.True(meng.IsTriggerSet("MoveAttack"));
+        Assert.True(pukapelly.IsTriggerSet("Move"));
+        meng.ResetTrigger("MoveAttack");
+        pukapelly.ResetTrigger("Move");
+
+        Engine.Run(3);
+        Assert.False(meng.IsTriggerSet("MoveAttack"));
+        Assert.True(pukapelly.IsTriggerSet("Move"));
+        meng.Play("Idle");
+        Engine.Step();
+        Assert.True(meng.IsTriggerSet("MoveAttack"));
     }
 
     [Fact]
@@ -198,6 +224,7 @@ public class EnemyTests : CombatTest
             go.SendMessage(e);
             Assert.True(Live() > before, e + " fired nothing");
         }
+        animator.Play("Idle");
         Engine.Run(0.5f);
     }
 
