@@ -11,6 +11,7 @@ public static class Scenes
 {
     public const int StageCount = 34;
     public const int HeroCount = 9;
+    static readonly LayerMask Enemies = LayerMask.GetMask("Player2");
 
     static readonly List<GameObject> roots = new List<GameObject>();
 
@@ -106,8 +107,8 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The level: input, camera, level flow with the hero prefabs, the tilemap sections, timer,
-    /// hit pause, HUD and the level's menus.
+    /// The level: input, camera, level flow with the hero prefabs (slot 8 is hero 5 with skin 1)
+    /// and the mini-game car, the tilemap sections, timer, hit pause, HUD and the level's menus.
     /// </summary>
     public static LevelManager Level()
     {
@@ -119,11 +120,9 @@ public static class Scenes
         Add<CameraController>(camera, "targetTransform", camera.transform);
 
         GameObject canvas = Panel(Node("LevelCanvas"), "");
-        GameObject[] heroes = new GameObject[HeroCount];
-        heroes[0] = Jotaro();
         LevelManager level = Add<LevelManager>(Node("LevelManager"),
-            "playerPrefab", heroes,
-            "miniGamePlayer", new GameObject[2],
+            "playerPrefab", new[] { Jotaro(), Kakyoin(), Polnareff(), Avdol(), Dio(), TanjirouAxe(), Jolyne(), Joestar(), Tanjirou() },
+            "miniGamePlayer", new[] { Car(), null },
             "levelCanvas", canvas.AddComponent<Animator>(),
             "animWinUI", Panel(canvas, "WinUI").AddComponent<Animator>(),
             "animLoseUI", Panel(canvas, "LoseUI").AddComponent<Animator>(),
@@ -176,20 +175,28 @@ public static class Scenes
         GameObject confetti = Panel(canvas, "Confetti");
         Add<ConfettiManager>(confetti, "confetti", Off(Node("Particles", confetti)));
         Add<GamePoints>(Node("GamePoints"));
+        // The lines bosses start and the tips items show: placeholder texts named after their ids.
         GameObject dialogue = Panel(canvas, "DialogueBox");
+        int[] lines = { 203, 204, 205, 220 };
+        DialogueBox.Dialogue[] dialogues = new DialogueBox.Dialogue[lines.Length];
+        for (int i = 0; i < lines.Length; i++)
+        {
+            dialogues[i] = new DialogueBox.Dialogue { id = lines[i], text = "dialogue" + lines[i] };
+        }
         Add<DialogueBox>(dialogue,
-            "dialogues", new DialogueBox.Dialogue[0],
+            "dialogues", dialogues,
             "box", Off(Panel(dialogue, "Box")),
             "dialogueText", Ui<Text>(dialogue, "Text"));
         GameObject tips = Panel(canvas, "Tips");
         Add<TipsManager>(tips,
-            "tipsTexts", new[] { "", "", "", "", "" },
+            "tipsTexts", new[] { "", "tips1", "tips2", "", "tips4" },
             "tips", Off(Panel(tips, "Tip")),
             "tipsText", Ui<Text>(tips, "Text"));
 
         GameObject menu = Panel(canvas, "MenuUI");
         Add<MenuUI>(menu);
-        Character(canvas, canvas.GetComponent<Animator>(), true, menu.AddComponent<Animator>());
+        CharacterUI character = Character(canvas, canvas.GetComponent<Animator>(), true, menu.AddComponent<Animator>());
+        SkillMenu(canvas, character.GetComponent<Animator>());
         Wake();
         return level;
     }
@@ -312,9 +319,244 @@ public static class Scenes
     }
 
     /// <summary>
+    /// Hero 1 with Hierophant Green: emerald shots from two points, an air jump leaving an emerald
+    /// that shoots the enemy it finds, the barrage spell, the air spell's web with its firing
+    /// points (the first follows the camera, the others with it) and Joseph's assist (skill 3).
+    /// </summary>
+    public static GameObject Kakyoin()
+    {
+        GameObject hero = Engine.NewPrefab("Kakyoin");
+        GameObject s = Stand(hero);
+        StandHGreen green = Add<StandHGreen>(s,
+            "gunnerVelocity", new[] { Gun(s, "Splash", Shot("Splash", 2)), Gun(s, "SplashM", Shot("SplashM", 4)) },
+            "AttackTransform", new[] { Point(s, "Attack0", 0.5f, 0.3f), Point(s, "Attack1", 0.5f, -0.3f) });
+        GameObject supportJos = Off(Node("SupportJos", hero, -2, 0));
+        Transform spellPoint = Point(hero, "SpellPoint0", 0, 0);
+        Kakyoin kakyoin = Hero<Kakyoin>(hero, green,
+            "charName", 1,
+            "standHGreen", green,
+            "JJGunner", Gunner(hero, "JJGunner", Emerald()),
+            "JJArtistic", Effect("JJArtistic"),
+            "JJTransform", new[] { Point(hero, "JJ0", 0, 0), Point(hero, "JJ1", 0, 1), Point(hero, "JJ2", 0, 0) },
+            "Web", Effect("KakyoinWeb"),
+            "Artistic", Effect("KakyoinSpellArtistic"),
+            "spellPoints", new[] { spellPoint, Point(spellPoint.gameObject, "SpellPoint1", -6, 3), Point(spellPoint.gameObject, "SpellPoint2", 6, 3) },
+            "supportJosFind", Finder(hero),
+            "supportJos", Add<SupportJos>(supportJos, "line", Effect("Line")),
+            "comboAudio", Clips("KakyoinCombo", 4));
+        Inspector.Set(green, "kakyoin", kakyoin);
+        return hero;
+    }
+
+    /// <summary>Kakyoin's air-jump summon: it shoots at the enemy it found.</summary>
+    static GameObject Emerald()
+    {
+        KakyoinEmerald emerald = Summon<KakyoinEmerald>("KakyoinEmerald");
+        emerald.gunnerVelocity = Gun(emerald.gameObject, "Gun", Shot("EmeraldShot", 3));
+        emerald.gunnerVelocity.shootAngleType = GunnerVelocity.ShootAngleType.Target;
+        return emerald.gameObject;
+    }
+
+    /// <summary>
+    /// Hero 2 with Silver Chariot: the thrust, the chariot copy an air jump leaves (skill 5), the
+    /// rapier shots of the spell, Avdol's fire for the combo and the victory pose's effect.
+    /// </summary>
+    public static GameObject Polnareff()
+    {
+        GameObject hero = Engine.NewPrefab("Polnareff");
+        GameObject s = Stand(hero);
+        SilverChariotJumpJump copy = Summon<SilverChariotJumpJump>("SilverChariotJumpJump");
+        Hitbox(copy.gameObject, "DamagerAttack", 3, -3, new Vector2(6, 6), 8, "Player2");
+        StandSilverC silver = Add<StandSilverC>(s,
+            "damagerAttack", Hit(s, "DamagerAttack", 6),
+            "jumpJumpStand", copy.gameObject,
+            "gunnerSpell", Gun(s, "GunnerSpell", Shot("Rapier", 3)));
+        Hero<Polnareff>(hero, silver,
+            "charName", 2,
+            "standSilver", silver,
+            "victoryGo", Effect("PolnareffVictory"),
+            "gunnerAvd", Gunner(hero, "GunnerAvd", Effect("PolnareffAvdol")),
+            "gunnerFire", Gun(hero, "GunnerFire", Shot("PolnareffFire", 4)),
+            "audioSpell", Clips("PolnareffSpell", 4),
+            "attackSpeed", new[] { 0.4f, 0.4f, 0.4f, 0.3f, 0.5f });
+        return hero;
+    }
+
+    /// <summary>
+    /// Hero 3 with Magician's Red: short and long strikes, fire candles an air jump leaves, the
+    /// cross fire spell, the spirits (skill 6), the free shot (skill 5) and the victory effect.
+    /// </summary>
+    public static GameObject Avdol()
+    {
+        GameObject hero = Engine.NewPrefab("Avdol");
+        GameObject s = Stand(hero);
+        StandMRed red = Add<StandMRed>(s,
+            "damagerAttack", new[] { Hit(s, "DamagerAttack", 6).gameObject, Hit(s, "DamagerLong", 6).gameObject },
+            "fireCandlePooler", Pool(Node("Candles", s), Candle("FireCandle", 4)),
+            "fireCandle1Pooler", Pool(Node("Candles1", s), Candle("FireCandle1", 8)),
+            "gunnerSpell", Gun(s, "GunnerSpell", Shot("CrossFire", 10)),
+            "gunnerSpirit", Gunner(s, "GunnerSpirit", Spirits()),
+            "gunnerSpell1", Gun(s, "GunnerSpell1", Shot("RedBind", 5)),
+            "gunnerFireCandleArtistic", Gunner(s, "GunnerCandleArt", Effect("CandleArt")));
+        Hero<Avdol>(hero, red,
+            "charName", 3,
+            "standMRed", red,
+            "victoryGo", Effect("AvdolVictory"),
+            "attackSpeed", new[] { 0.4f, 0.4f, 0.4f, 0.3f, 0.5f });
+        return hero;
+    }
+
+    /// <summary>A fire candle: it flies at the enemy it found, burning what it touches.</summary>
+    static GameObject Candle(string name, int damage)
+    {
+        FireCandle candle = Summon<FireCandle>(name);
+        Hitbox(candle.gameObject, "Damager", 0, 0, new Vector2(1, 1), damage, "Player2").gameObject.SetActive(true);
+        return candle.gameObject;
+    }
+
+    /// <summary>Avdol's skill-6 spirits, following him with one spirit switched on when they come.</summary>
+    static GameObject Spirits()
+    {
+        GameObject spirits = Effect("AvdolSpirits");
+        GameObject spirit = Off(Node("Spirit", spirits, 1, 0));
+        Add<AvdolSpirits>(spirits, "MaximumHP", 1, "spirit", new[] { spirit });
+        return spirits;
+    }
+
+    /// <summary>
+    /// Hero 4 with The World: three hit boxes, the air jump's slam at his feet (20, or 30 with
+    /// skill 8), the time stop, knives (three at a time while time stands still) and the road
+    /// roller (skill 6).
+    /// </summary>
+    public static GameObject Dio()
+    {
+        GameObject hero = Engine.NewPrefab("Dio");
+        GameObject s = Stand(hero);
+        StandTheWorld world = Add<StandTheWorld>(s,
+            "damager", new[] { Hit(s, "DamagerAttack", 6), Hit(s, "DamagerMoveAttack", 6), Hit(s, "DamagerJumpAttack", 6) });
+        GameObject knife = Effect("DioKnife");
+        knife.AddComponent<DioKnife>();
+        GameObject slam = Blast("DioSlam", 20);
+        Add<UpdateDamager>(slam, "dmg", slam.GetComponent<Damager>());
+        Hero<Dio>(hero, world,
+            "charName", 4,
+            "jumpJumpSE", Clip("jumpJumpSE"),
+            "slamPooler", Pool(Node("Slam", hero, 0, -1), slam),
+            "theWorld", Clip("theWorld"),
+            "roadRoller", Clip("roadRoller"),
+            "gunnerSlam1Effect", Gunner(hero, "GunnerRoadRoller", Effect("RoadRoller")),
+            "gunnerKnife", Gun(hero, "GunnerKnife", Shot("Knife", 3)),
+            "gunnerKnifeTheWorld", Gunner(hero, "GunnerKnifeTheWorld", knife),
+            "gunnerKnifeTrans", new[] { Point(hero, "Knife0", 1, 0.3f), Point(hero, "Knife1", 1, 0), Point(hero, "Knife2", 1, -0.3f) },
+            "gunnerKnife1", Gun(hero, "GunnerKnife1", Shot("Knife1", 3)),
+            "attackSpeed", new[] { 0.4f, 0.4f, 0.4f, 0.3f, 0.5f });
+        return hero;
+    }
+
+    /// <summary>
+    /// Hero 5 with skin 0 (the axe), the move list CharacterUI shows for it: combo slashes and the
+    /// ground skill's headbutt that stops the nearest enemy; no air jump.
+    /// </summary>
+    public static GameObject TanjirouAxe()
+    {
+        GameObject hero = Engine.NewPrefab("TanjirouAxe");
+        Hero<TanjirouAxe>(hero, null,
+            "charName", 5,
+            "damagers", new[] { Hit(hero, "DamagerAttack", 8) },
+            "supportJosFind", Finder(hero));
+        return hero;
+    }
+
+    /// <summary>
+    /// Hero 6 with Stone Free: six hit boxes, lightning on the second air jump (skill 6), the
+    /// screen web (skill 9) and a web in line with her (skill 7) on the ground, and from the air the
+    /// bind or Jotaro's assist with its voice and sound pairs (skill 8).
+    /// </summary>
+    public static GameObject Jolyne()
+    {
+        GameObject hero = Engine.NewPrefab("Jolyne");
+        GameObject s = Stand(hero);
+        Damager[] hits = new Damager[6];
+        for (int i = 0; i < hits.Length; i++)
+        {
+            hits[i] = Hit(s, "Damager" + i, 6);
+        }
+        StandStoneFree stoneFree = Add<StandStoneFree>(s, "damagers", hits);
+        Hero<Jolyne>(hero, stoneFree,
+            "charName", 6,
+            "standStoneFree", stoneFree,
+            "supportJosFind", Finder(hero),
+            "jumpJumpWet", Clip("jumpJumpWet"),
+            "gunnerLightning", Gunner(hero, "GunnerLightning", Blast("Lightning", 10)),
+            "jotJln", Clips("jotJln", 6),
+            "gunnerJot", Gunner(hero, "GunnerJot", Blast("JolyneJotaro", 15)),
+            "gunnerWeb", Gunner(hero, "GunnerWeb", Blast("JolyneWeb", 10)),
+            "gunnerWeb1", Gunner(hero, "GunnerWeb1", Blast("JolyneWeb1", 5)));
+        return hero;
+    }
+
+    /// <summary>
+    /// Hero 7: the punch, the clacker a moving attack throws, the gun style his skill swaps to
+    /// (shots, grenade air jump) and the dash dust.
+    /// </summary>
+    public static GameObject Joestar()
+    {
+        GameObject hero = Engine.NewPrefab("Joestar");
+        GameObject clacker = Effect("ClackerVolley");
+        Damager clackerHit = Add<Damager>(clacker, "size", new Vector2(1, 1), "damage", 4, "Layers", Enemies);
+        Add<ClackerVolley>(clacker,
+            "gunnerPosition", Gunner(clacker, "GunnerSpark", Effect("ClackerSpark")),
+            "damager", clackerHit,
+            "dmg", new[] { 4, 2 });
+        Hero<Joestar>(hero, null,
+            "charName", 7,
+            "uiFlag", Node("UiFlag", hero).AddComponent<Animator>(),
+            "damagerAttack", Hit(hero, "DamagerAttack", 5),
+            "moveAttackBullet", clacker,
+            "dryfire", Clip("dryfire"),
+            "gunnerVelocity", Gun(hero, "Gun", Shot("Bullet", 2), 1),
+            "gunnerGrenade", Gun(hero, "Grenade", Shot("Grenade", 9)),
+            "gunnerDash", Gunner(hero, "GunnerDash", Effect("DashDust")));
+        return hero;
+    }
+
+    /// <summary>
+    /// Hero 5 with skin 1 (slot 8), the move list CharacterUI shows for it: the water wheel air
+    /// jump, the water surface slash on the ground and the waterfall basin slam from the air.
+    /// </summary>
+    public static GameObject Tanjirou()
+    {
+        GameObject hero = Engine.NewPrefab("Tanjirou");
+        Hero<Tanjirou>(hero, null,
+            "charName", 5,
+            "damagers", new[] { Hit(hero, "DamagerAttack", 5) },
+            "gunnerJumpJump", Gun(hero, "GunnerJumpJump", Shot("WaterWheel", 4)),
+            "gunnerSlam", Gunner(hero, "GunnerSlam", Blast("WaterfallBasin", 6)),
+            "gunnerSlam1", Gunner(hero, "GunnerSlam1", Effect("SlamDust")),
+            "gunnerSpell", Gunner(hero, "GunnerSpell", Blast("WaterSurfaceSlash", 10)),
+            "spellShootPoint", new[] { Point(hero, "Spell0", 2, 0), Point(hero, "Spell1", 3, 0) });
+        return hero;
+    }
+
+    /// <summary>The mini-game car (GameType 3): a Player1 body that flies (no gravity), 10 HP.</summary>
+    public static GameObject Car()
+    {
+        GameObject car = Engine.NewPrefab("Car");
+        car.tag = "Player";
+        car.layer = LayerMask.NameToLayer("Player1");
+        car.AddComponent<SpriteRenderer>();
+        car.AddComponent<Animator>();
+        car.AddComponent<BoxCollider2D>().size = new Vector2(1, 2);
+        car.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Add<CarControl>(car, "MaximumHP", 10);
+        return car;
+    }
+
+    /// <summary>
     /// What every hero prefab has: tag Player on layer Player1, a 1x2 body with its pivot at the
     /// centre, HP and MP bars, PlayerMP, two ground checks under the feet, the jump and landing
-    /// dust, attack speeds, voices and the ghost trail; then T with its own fields.
+    /// dust, attack speeds, voices and the ghost trail; then T with its own fields (charName is the
+    /// index in PlayerControl.CharName: jot, kak, pol, avd, dio, tan, jln, jos, gac).
     /// </summary>
     public static T Hero<T>(GameObject hero, PlayerStand stand, params object[] fields) where T : PlayerControl
     {
@@ -454,6 +696,60 @@ public static class Scenes
     public static SimpleObjectPooler Pool(GameObject go, GameObject prefab)
     {
         return Add<SimpleObjectPooler>(go, "pooledGameObject", prefab, "poolSize", 3);
+    }
+
+    static GameObject Stand(GameObject hero)
+    {
+        GameObject stand = Node("Stand", hero, 0.8f, 0);
+        stand.AddComponent<Animator>();
+        return stand;
+    }
+
+    /// <summary>An inactive hit box reaching 3 units ahead.</summary>
+    static Damager Hit(GameObject parent, string name, int damage)
+    {
+        return Hitbox(parent, name, 1.5f, 0, new Vector2(3, 2), damage, "Player2");
+    }
+
+    /// <summary>A bullet prefab flying at 12 units/s for 2 s, hurting each enemy it passes once.</summary>
+    static GameObject Shot(string name, int damage)
+    {
+        GameObject shot = Effect(name);
+        shot.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+        Add<BulletVelocity>(shot, "Speed", 12f, "dur", 2f);
+        Add<Damager>(shot, "size", new Vector2(1, 1), "damage", damage, "Layers", Enemies);
+        return shot;
+    }
+
+    /// <summary>A still prefab hurting what it overlaps (a slam, a blast).</summary>
+    static GameObject Blast(string name, int damage)
+    {
+        GameObject blast = Effect(name);
+        Add<Damager>(blast, "size", new Vector2(3, 3), "damage", damage, "Layers", Enemies);
+        return blast;
+    }
+
+    static GunnerVelocity Gun(GameObject parent, string name, GameObject shot, float x = 0)
+    {
+        GameObject gun = Node(name, parent, x, 0);
+        return Add<GunnerVelocity>(gun, "objectPooler", Pool(gun, shot), "shootPoint", gun.transform);
+    }
+
+    static SupportJosFind Finder(GameObject hero)
+    {
+        return Add<SupportJosFind>(Node("SupportJosFind", hero), "size", new Vector2(16, 8), "Layers", Enemies);
+    }
+
+    static Transform Point(GameObject parent, string name, float x, float y)
+    {
+        return Node(name, parent, x, y).transform;
+    }
+
+    /// <summary>A summon scanning a half circle ahead (-90° to 90°, 12 units) for enemies.</summary>
+    static T Summon<T>(string name) where T : PlayerSummon
+    {
+        return Add<T>(Effect(name), "MaximumHP", 1, "moveSpeed", 4f, "TargetLayerMask", Enemies,
+            "RaycastList", new RaycastList { InitAngle = -9, RaycastAccurate = 19, Distance = 12 });
     }
 
     /// <summary>

@@ -5,10 +5,9 @@ using Xunit;
 /// <summary>
 /// Job 13 (the heroes: moves, attacks, skills, MP, stands, summons and skill upgrades) and job 14
 /// (the mini-game car), played in a level through the keys and the animation events the engine
-/// would call. Hero 0's prefab comes from Scenes; the others are built here as their scene files
-/// would build them (HeroPrefabs.cs).
+/// would call. The heroes and the car are the prefabs of Scenes' Level scene.
 /// </summary>
-public partial class HeroTests : GameTest
+public class HeroTests : GameTest
 {
     GameObject hero;
     Unit enemy;
@@ -40,8 +39,9 @@ public partial class HeroTests : GameTest
     }
 
     [Fact]
-    public void KakyoinWalksJumpsShootsAndSpendsMpOnAnEmeraldBarrage()
+    public void KakyoinWalksJumpsShootsAndSpendsMpOnAnEmeraldBarrageOrWithSkillSixOnAWebFromTheAir()
     {
+        Unlock(1, 6);
         PlayerControl kak = Spawn(1);
         MoveJumpAttack(kak);
         Assert.True(Anim.IsTriggerSet("Attack"));
@@ -59,6 +59,17 @@ public partial class HeroTests : GameTest
         kak.playerStand.SendMessage("AnimSpell1");
         Engine.Run(0.5f);
         Assert.True(enemy.CurrentHP < 20);
+
+        Charge(100);
+        Tap("A");
+        Engine.Run(0.1f);
+        Tap("C");
+        Assert.Equal(0, Mp);
+        Assert.True(Anim.IsTriggerSet("Spell"));
+        hero.SendMessage("AnimSpellAir");
+        Assert.Equal((Vector2)Camera.main.transform.position, (Vector2)Live("KakyoinWeb").transform.position);
+        hero.SendMessage("AnimSpellJJ", 1);
+        Assert.NotNull(Live("KakyoinEmerald"));
     }
 
     [Fact]
@@ -127,9 +138,9 @@ public partial class HeroTests : GameTest
     }
 
     [Fact]
-    public void TanjirouWalksJumpsChainsSlashesAndSpendsThirtyMpOnAWaterWheel()
+    public void TanjirouWalksJumpsChainsSlashesAndSpendsThirtyMpOnAWaterSurfaceSlash()
     {
-        Tanjirou tan = (Tanjirou)Spawn(5);
+        Tanjirou tan = (Tanjirou)Spawn(8);
         MoveJumpAttack(tan);
         Assert.True(Anim.IsTriggerSet("Attack"));
         Assert.Equal(0, Anim.GetInteger("Combo"));
@@ -202,7 +213,7 @@ public partial class HeroTests : GameTest
     [Fact]
     public void TanjirouWithTheAxeSkinSlashesAndSpendsMpToStopTheNearestEnemy()
     {
-        PlayerControl axe = Spawn(8);
+        PlayerControl axe = Spawn(5);
         Assert.IsType<TanjirouAxe>(axe);
         MoveJumpAttack(axe);
         Assert.True(Anim.IsTriggerSet("Attack"));
@@ -226,7 +237,6 @@ public partial class HeroTests : GameTest
         TempData.LoadLevel();
         Scenes.Persistent();
         LevelManager level = Scenes.Level();
-        Inspector.Set(level, "miniGamePlayer", new[] { BuildCar(), null });
         Engine.Run(1.2f);
         CarControl car = level.player.GetComponent<CarControl>();
         Rigidbody2D body = car.GetComponent<Rigidbody2D>();
@@ -313,9 +323,9 @@ public partial class HeroTests : GameTest
     [InlineData(0, -1, 100, 1)]
     [InlineData(2, 6, 100, 2)]
     [InlineData(6, 6, 100, 2)]
-    [InlineData(5, -1, 30, 1)]
-    [InlineData(5, -1, 29, 0)]
-    [InlineData(8, -1, 100, 0)]
+    [InlineData(8, -1, 30, 1)]
+    [InlineData(8, -1, 29, 0)]
+    [InlineData(5, -1, 100, 0)]
     public void AirJumpsPerFlight(int slot, int skill, int mpLeft, int airJumps)
     {
         if (skill >= 0)
@@ -337,8 +347,8 @@ public partial class HeroTests : GameTest
     [InlineData(2, 100)]
     [InlineData(3, 100)]
     [InlineData(4, 100)]
-    [InlineData(5, 30)]
-    [InlineData(8, 100)]
+    [InlineData(8, 30)]
+    [InlineData(5, 100)]
     public void SkillIsRefusedOneMpShortAndTheMpBarBlinks(int slot, int cost)
     {
         Spawn(slot);
@@ -352,7 +362,7 @@ public partial class HeroTests : GameTest
     [Fact]
     public void TanjirousSkillInTheAirSlamsDownForThirtyMp()
     {
-        Spawn(5);
+        Spawn(8);
         Charge(100);
         Tap("A");
         Engine.Run(0.1f);
@@ -372,6 +382,8 @@ public partial class HeroTests : GameTest
         Tap("B");
         Assert.True(Anim.IsTriggerSet("MoveAttack"));
         hero.SendMessage("AnimMoveAttack");
+        Live("ClackerVolley").SendMessage("AnimFire");
+        Assert.NotNull(Live("ClackerSpark"));
         Anim.ResetTrigger("MoveAttack");
         Engine.Run(0.4f);
         Tap("B");
@@ -385,6 +397,20 @@ public partial class HeroTests : GameTest
         Engine.Step();
         Tap("B");
         Assert.True(Anim.IsTriggerSet("MoveAttack"));
+    }
+
+    /// <summary>Polnareff's and Avdol's victory poses leave their effect where they stand.</summary>
+    [Theory]
+    [InlineData(2, "PolnareffVictory")]
+    [InlineData(3, "AvdolVictory")]
+    public void VictoryPoseLeavesTheHerosEffect(int slot, string effect)
+    {
+        Spawn(slot);
+        Singleton<LevelManager>.Instance.Victory();
+        Engine.Run(2.1f);
+        Assert.True(Anim.IsTriggerSet("Victory"));
+        hero.SendMessage("AnimVictory");
+        Assert.Equal(hero.transform.position, Live(effect).transform.position);
     }
     #endregion
 
@@ -476,6 +502,9 @@ public partial class HeroTests : GameTest
         Assert.False(Anim.IsTriggerSet("JumpJump"));
         Tap("A");
         Assert.True(Anim.IsTriggerSet("JumpJump"));
+        // The air jump's dive lands in a slam at his feet.
+        hero.SendMessage("AnimGround");
+        Assert.Equal(hero.transform.position + new Vector3(0, -1, 0), Live("DioSlam").transform.position);
     }
     [Fact]
     public void PolnareffsSkillThreeGuardsForOneSecondWithoutMpAgainstFrontalHitsUnderFifteen()
@@ -495,20 +524,34 @@ public partial class HeroTests : GameTest
     }
 
     [Fact]
-    public void JolynesSkillsNineAndSevenCastWebsOnTheGroundSharingAFiveSecondCooldown()
+    public void JolynesSkillsNineAndSevenCastWebsOnTheGroundSharingAFiveSecondCooldownAndSkillEightCallsJotaroFromTheAir()
     {
-        Unlock(6, 7, 9);
+        Unlock(6, 7, 8, 9);
         Spawn(6);
         Charge(100);
         Tap("C");
         Assert.Equal(0, Mp);
         Assert.True(Anim.IsTriggerSet("Spell1"));
+        hero.SendMessage("AnimSpell1Web");
+        Assert.Equal((Vector2)Camera.main.transform.position, (Vector2)Live("JolyneWeb").transform.position);
         Tap("C");
         Assert.False(Anim.IsTriggerSet("Spell2"));
         Assert.True(MpBar.IsTriggerSet("Blink"));
         Engine.Run(5f);
         Tap("C");
         Assert.True(Anim.IsTriggerSet("Spell2"));
+        hero.SendMessage("AnimSpell2Web");
+        Assert.Equal(hero.transform.position.x, Live("JolyneWeb1").transform.position.x);
+
+        Charge(100);
+        Tap("A");
+        Engine.Run(0.1f);
+        Tap("C");
+        Assert.True(Anim.IsTriggerSet("Combo"));
+        Assert.Equal(enemy.transform.position.x + 1, Live("JolyneJotaro").transform.position.x);
+        hero.SendMessage("AnimComboAudio", 2);
+        Assert.Equal("jotJln4", Source("AudioSourcePlayer").clip.name);
+        Assert.True(Field<bool>(GameTimer.Instance, "timing"));
     }
     #endregion
 
@@ -598,10 +641,6 @@ public partial class HeroTests : GameTest
         TempData.CheckPoint(-1, 0, 3, 0);
         Scenes.Persistent();
         LevelManager level = Scenes.Level();
-        if (slot != 0)
-        {
-            level.playerPrefab[slot] = Prefabs[slot]();
-        }
         TilemapManager.Instance.Tilemaps[0].transform.Find("KoukerQ").GetComponent<AIPatrol>().PatrolV2 = Vector2.zero;
         Engine.Run(1.2f);
         hero = level.player;

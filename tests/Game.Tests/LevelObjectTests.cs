@@ -227,15 +227,14 @@ public class LevelObjectTests : GameTest
     {
         Level();
         DialogueBox dialogue = Singleton<DialogueBox>.Instance;
-        Inspector.Set(dialogue, "dialogues", new[] { new DialogueBox.Dialogue { id = 2, text = "Oh? You're approaching me?" } });
         GameObject box = (GameObject)Inspector.Get(dialogue, "box");
         Text text = (Text)Inspector.Get(dialogue, "dialogueText");
 
         dialogue.StartDialogue(5);
         Assert.False(box.activeSelf);
-        dialogue.StartDialogue(2);
+        dialogue.StartDialogue(220);
         Assert.True(box.activeSelf);
-        Assert.Equal("Oh? You're approaching me?", text.text);
+        Assert.Equal("dialogue220", text.text);
         Engine.Run(2);
         dialogue.StartDialogueCustom("Muda");
         Engine.Run(2);
@@ -259,12 +258,11 @@ public class LevelObjectTests : GameTest
     {
         Level();
         TipsManager tips = TipsManager.instance;
-        Inspector.Set(tips, "tipsTexts", new[] { "", "Max HP up" });
         GameObject tip = (GameObject)Inspector.Get(tips, "tips");
 
         tips.TipsOn(1);
         Assert.True(tip.activeSelf);
-        Assert.Equal("Max HP up", ((Text)Inspector.Get(tips, "tipsText")).text);
+        Assert.Equal("tips1", ((Text)Inspector.Get(tips, "tipsText")).text);
         Engine.Run(3.1f);
         Assert.False(tip.activeSelf);
     }

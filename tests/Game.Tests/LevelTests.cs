@@ -136,8 +136,7 @@ public class LevelTests : GameTest
     /// <summary>
     /// Stage 32 is the mini-game with the countdown: it starts on mini-game map 100, shows 50, counts
     /// the last five seconds, and at 0 fires the confetti and wins, keeping the better points
-    /// (3600 = not yet played). The Level scene has no mini-game player; a hero prefab stands in,
-    /// since the victory poses the player's PlayerControl.
+    /// (3600 = not yet played), with the Level scene's car.
     /// </summary>
     [Theory]
     [InlineData(3600f, 0f)]
@@ -146,7 +145,6 @@ public class LevelTests : GameTest
     {
         SaveData.StageCleard(32, new StageResult(saved, false));
         LevelManager level = Build(32);
-        Inspector.Set(level, "miniGamePlayer", new[] { Scenes.Jotaro(), null });
         Engine.Step();
         Assert.Equal("MiniGame0(Clone)", Singleton<TilemapManager>.Instance.currTilemap.name);
         Assert.Equal("--50", Digits());
@@ -166,20 +164,44 @@ public class LevelTests : GameTest
         Assert.Equal(expected, ReadAllText.StageResults().stageResults[32].ClearTime);
     }
 
+    /// <summary>
+    /// As a player goes: stage select's character screen picks Kakyoin and the loading screen
+    /// opens the level with him; the level's character screen shows Jolyne's skills, then restarts
+    /// the stage with Tanjirou in skin 1.
+    /// </summary>
+    [Fact]
+    public void TheCharacterScreensOfStageSelectAndTheLevelSpawnTheHeroPicked()
+    {
+        Scenes.Persistent();
+        Scenes.StageSelect();
+        Engine.Step();
+        CharacterUI character = UnityEngine.Object.FindObjectOfType<CharacterUI>();
+        character.BtnChar(1);
+        character.BtnToLevel();
+        Engine.Run(3.2f);
+        Assert.IsType<Kakyoin>(Manager.player.GetComponent<PlayerControl>());
+        Assert.True(ClearTime() > 0);
+
+        character = UnityEngine.Object.FindObjectOfType<CharacterUI>();
+        character.BtnChar(6);
+        character.BtnUpgrade();
+        Assert.True(Singleton<SkillMenu>.Instance != null);
+        SkillNode[] nodes = (SkillNode[])Inspector.Get(Singleton<SkillMenu>.Instance, "skillNodes");
+        Assert.Equal("+30生命值", ((Text)Inspector.Get(nodes[0], "nodeDescription")).text);
+        character.BtnChar(5);
+        character.BtnSkin(1);
+        character.BtnToLevel();
+        Engine.Run(1.3f);
+        Assert.IsType<Tanjirou>(Manager.player.GetComponent<PlayerControl>());
+    }
+
     [Fact]
     public void MiniGameVehicleCrashLosesWithTheMiniGameLoseBgm()
     {
         LevelManager level = Build(32);
-        GameObject car = Engine.NewPrefab("Car");
-        car.tag = "Player";
-        car.AddComponent<Animator>();
-        car.AddComponent<BoxCollider2D>();
-        car.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Scenes.Add<CarControl>(car, "MaximumHP", 1);
-        Inspector.Set(level, "miniGamePlayer", new[] { car, null });
         Engine.Run(1.2f);
 
-        level.player.GetComponent<CarControl>().GetDamage(Vector2.zero, 1, false, true);
+        level.player.GetComponent<CarControl>().GetDamage(Vector2.zero, 10, false, true);
         Assert.Equal("miniGameSystem1", Bgm());
         Assert.True(level.animLoseUI.IsTriggerSet("on"));
         Assert.Equal(3600f, ReadAllText.StageResults().stageResults[32].ClearTime);
@@ -331,14 +353,13 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(0, 0)]
     [InlineData(3, 4)]
-    public void PitKillsWithoutTriesOrForAHeroIggyDoesNotCarry(int tries, int charName)
+    public void PitKillsWithoutTriesOrForAHeroIggyDoesNotCarry(int tries, int heroId)
     {
-        GameObject hero = Level();
+        GameObject hero = Level(0, heroId);
         Pit();
         AbysmManager manager = Singleton<AbysmManager>.Instance;
         Inspector.Set(manager, "times", tries);
         PlayerControl control = hero.GetComponent<PlayerControl>();
-        Inspector.Set(control, "charName", Enum.ToObject(Inspector.Get(control, "charName").GetType(), charName));
 
         Put(hero, 20, -1);
         Assert.Equal(0, control.CurrentHP);
