@@ -177,14 +177,8 @@ public static class Scenes
         Add<GamePoints>(Node("GamePoints"));
         // The lines bosses start and the tips items show: placeholder texts named after their ids.
         GameObject dialogue = Panel(canvas, "DialogueBox");
-        int[] lines = { 203, 204, 205, 220 };
-        DialogueBox.Dialogue[] dialogues = new DialogueBox.Dialogue[lines.Length];
-        for (int i = 0; i < lines.Length; i++)
-        {
-            dialogues[i] = new DialogueBox.Dialogue { id = lines[i], text = "dialogue" + lines[i] };
-        }
         Add<DialogueBox>(dialogue,
-            "dialogues", dialogues,
+            "dialogues", System.Array.ConvertAll(new[] { 203, 204, 205, 220 }, id => new DialogueBox.Dialogue { id = id, text = "dialogue" + id }),
             "box", Off(Panel(dialogue, "Box")),
             "dialogueText", Ui<Text>(dialogue, "Text"));
         GameObject tips = Panel(canvas, "Tips");

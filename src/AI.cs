@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Brain of every enemy, boss and summon. While awake and deciding it makes a decision each frame
-/// its animator is in Idle (AutoDecision), then advances the running action (UpdateAction). A boss starts
-/// asleep: its intro starts when it comes into the camera's view, and BossIntroExit wakes it.
+/// its animator is in Idle (AutoDecision), then advances the running action (UpdateAction). A
+/// boss starts asleep: its intro starts when it comes into the camera's view, and BossIntroExit
+/// wakes it.
 /// </summary>
 public class AI : Unit
 {

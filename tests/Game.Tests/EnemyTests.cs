@@ -46,7 +46,6 @@ public class EnemyTests : CombatTest
     public void ABossGoesFromItsIntroToTheStageVictory()
     {
         GameObject hero = Level();
-        Lines(220);
         GameObject stave = new GameObject("Stave");
         stave.SetActive(false);
         AIMeng boss = Enemy<AIMeng>(6, 0, "sleep", true, "bossAction", Scenes.Clips("meng", 2), "stave", stave);
@@ -55,7 +54,7 @@ public class EnemyTests : CombatTest
 
         Engine.Step();
         Assert.True(animator.IsTriggerSet("Intro"));
-        Assert.Equal("line220", Line());
+        Assert.Equal("dialogue220", Line());
         Assert.Equal("bossCC0", bossSE.clip.name);
         Set(ScriptableObject.CreateInstance<PlaySEBossRandom>(), "Sfx", Scenes.Clips("mengIntro", 1)).OnStateEnter(animator, default, 0);
         Assert.Equal("mengIntro0", bossSE.clip.name);
@@ -126,13 +125,12 @@ public class EnemyTests : CombatTest
     public void APhotoBossChangesPhaseWithItsLinesAndFleesWhenBeaten()
     {
         Level();
-        Lines(203, 204, 205);
         AIKosakuKawajiriPhoto boss = Enemy<AIKosakuKawajiriPhoto>(4, 2, "bossSE", Scenes.Clips("photo", 3));
         GameObject hit = Scenes.Off(Scenes.Node("Hit", boss.gameObject));
         Scenes.Add<Damager>(hit, "size", new Vector2(1, 1), "damage", 10, "Layers", (LayerMask)LayerMask.GetMask("Player2"));
         Animator animator = boss.GetComponent<Animator>();
 
-        string[] lines = { "line203", "line204", "line205" };
+        string[] lines = { "dialogue203", "dialogue204", "dialogue205" };
         for (int i = 0; i < 3; i++)
         {
             hit.SetActive(true);
@@ -144,12 +142,6 @@ public class EnemyTests : CombatTest
         Assert.True(animator.IsTriggerSet("Death"));
         Engine.Run(4);
         Assert.False(boss.gameObject.activeSelf);
-    }
-
-    /// <summary>Gives the level's dialogue box a line "line{id}" for each id.</summary>
-    static void Lines(params int[] ids)
-    {
-        Set(Singleton<DialogueBox>.Instance, "dialogues", Array.ConvertAll(ids, id => new DialogueBox.Dialogue { id = id, text = "line" + id }));
     }
 
     static string Line()
