@@ -24,9 +24,6 @@ public class AIAvdolS : AI
             actionSelect = 0;
         }
 
-        //action debug
-        actionSelect = 0;
-
         if (actionSelect == 0)
         {
             LookAtAttack();

@@ -43,7 +43,6 @@ public class AITomahawkMan : AI
         }
         else
         {
-            selectJump = !selectJump;
             selectBullet = !selectBullet;
             selectAction = 2;
         }

@@ -123,13 +123,14 @@ public class Damager : MonoBehaviour
         if (autoClearList == true)
             ClearIgnoreList();
 
+        int known = _ignoredGameObjects.Count;
         for (int i = 0; i < hitCount; i++)
         {
             // 當目標連續滯留在碰撞偵測範圍時不連續觸發
             m_LastHit = m_OverlapResults[i];
-            // An already-hit collider stops the whole loop and frame, so colliders after it in the
-            // results are skipped this frame.
-            if (_ignoredGameObjects.Contains(m_LastHit)) return;
+            // An already-hit collider is skipped; colliders after it in the results are still
+            // checked.
+            if (_ignoredGameObjects.Contains(m_LastHit)) continue;
 
             _ignoredGameObjects.Add(m_LastHit);
 
@@ -197,6 +198,8 @@ public class Damager : MonoBehaviour
 
             }
         }
+        // A frame that hit no new collider runs none of the follow-up steps below.
+        if (_ignoredGameObjects.Count == known) return;
         // The body is damaged once per ignore-list cycle, by damage minus the lowest part armor,
         // e.g. damage 5 and armor 2 gives 3.
         if (dmged == false && body != null)

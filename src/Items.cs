@@ -35,7 +35,8 @@ public class Items : MonoBehaviour
         }
         else if(types == 4)
         {
-            if (ReadAllText.CollectItems().Collected[id])
+            // Read from slot 9, where OnTriggerEnter2D records every type 4 pickup.
+            if (ReadAllText.CollectItems().Collected[9])
             {
                 // Type 4 has no replacement object, so a collected one simply disappears.
                 Destroy(gameObject);

@@ -96,7 +96,7 @@ public class Jotaro : PlayerControl
                 alertTarget.GetComponent<AI>().DecActionFalse();
                 alertTarget.GetComponent<Animator>().speed = 0;
                 // If the target is destroyed before the delay ends, SpellExit skips the restore.
-                StartCoroutine(SpellExit(3.3f));
+                StartCoroutine(SpellExit(3.3f, alertTarget));
             }
 
             // The stand attack triggers even when no target was found, so mana is spent
@@ -141,17 +141,16 @@ public class Jotaro : PlayerControl
     }
 
     /// <summary>
-    /// Each cast starts its own coroutine that reads the shared alertTarget field, so a second cast
-    /// inside 3.3 seconds makes the earlier timer release the newer target.
+    /// Each cast starts its own coroutine that releases the target frozen by that cast.
     /// </summary>
-    private IEnumerator SpellExit(float delay)
+    private IEnumerator SpellExit(float delay, GameObject target)
     {
         yield return new WaitForSeconds(delay);
 
-        if (alertTarget != null)
+        if (target != null)
         {
-            alertTarget.GetComponent<AI>().DecActionTrue();
-            alertTarget.GetComponent<Animator>().speed = 1;
+            target.GetComponent<AI>().DecActionTrue();
+            target.GetComponent<Animator>().speed = 1;
         }
     }
 }

@@ -22,9 +22,9 @@ public class PlatformCatcher : OverlapArea2D
         //脱离
         else
         {
-            if (hitCount == 0)
+            if (System.Array.IndexOf(m_OverlapResults, m_LastHit, 0, hitCount) < 0)
             {
-                // m_LastHit is the object caught earlier, released once nothing overlaps any more.
+                // m_LastHit is the object caught earlier, released once it no longer overlaps.
                 m_LastHit.gameObject.transform.parent = null;
                 unCatcher = true;
             }

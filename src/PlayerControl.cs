@@ -64,6 +64,7 @@ public class PlayerControl : Unit
     protected InputManager inputManager;
     protected Rigidbody2D body2D;
     Coroutine RigidbodyDynamicCoroutine;
+    Coroutine AnimatorSpeed1Coroutine;
     bool control = true;
     bool timeScale1 = true;
     bool iggying;
@@ -393,9 +394,9 @@ public class PlayerControl : Unit
     {
         RigidbodyVelocity0();
         // -1 locks control until CtrlTrue is called directly; otherwise only a longer lock
-        // replaces the current one.
+        // replaces the current one, and a -1 lock (control already false) stays as it is.
         if (dur == -1) controlFalseTimer = dur;
-        else if (dur > controlFalseTimer) controlFalseTimer = dur;
+        else if (dur > controlFalseTimer && (control || controlFalseTimer != -1)) controlFalseTimer = dur;
         control = false;
     }
 
@@ -411,11 +412,11 @@ public class PlayerControl : Unit
     public void RigidbodyKinematic(float dur)
     {
         body2D.bodyType = RigidbodyType2D.Kinematic;
-        // -1 leaves the body kinematic until RigidbodyDynamic is called directly; a new timed call
-        // replaces the pending one.
+        // -1 leaves the body kinematic until RigidbodyDynamic is called directly; any new call
+        // cancels the pending timed one.
+        if (RigidbodyDynamicCoroutine != null) StopCoroutine(RigidbodyDynamicCoroutine);
         if (dur != -1)
         {
-            if (RigidbodyDynamicCoroutine != null) StopCoroutine(RigidbodyDynamicCoroutine);
             RigidbodyDynamicCoroutine = StartCoroutine(RigidbodyDynamic(dur));
         }
     }
@@ -439,7 +440,9 @@ public class PlayerControl : Unit
     public void AnimatorSpeed0(float dur)
     {
         animator.speed = 0;
-        StartCoroutine(AnimatorSpeed1(dur));
+        // A new freeze replaces the pending restore, as RigidbodyKinematic does.
+        if (AnimatorSpeed1Coroutine != null) StopCoroutine(AnimatorSpeed1Coroutine);
+        AnimatorSpeed1Coroutine = StartCoroutine(AnimatorSpeed1(dur));
     }
 
     IEnumerator AnimatorSpeed1(float dur)

@@ -88,23 +88,23 @@ public class TanjirouAxe : PlayerControl
                 alertTarget.GetComponent<AI>().DecActionFalse();
                 alertTarget.GetComponent<Animator>().speed = 0f;
                 
-                StartCoroutine(SpellTheWorldExit(1.5f));
+                StartCoroutine(SpellTheWorldExit(1.5f, alertTarget));
             }
         }
     }
 
     /// <summary>
-    /// The null check covers a target destroyed during the wait. The target is read from the field
-    /// when the wait ends.
+    /// The null check covers a target destroyed during the wait. Each cast releases the target it
+    /// froze.
     /// </summary>
-    private IEnumerator SpellTheWorldExit(float delay)
+    private IEnumerator SpellTheWorldExit(float delay, GameObject target)
 	{
         yield return new WaitForSeconds(delay); //Wait
 
-        if (alertTarget != null)
+        if (target != null)
 	    {
-		    alertTarget.GetComponent<AI>().DecActionTrue();
-		    alertTarget.GetComponent<Animator>().speed = 1;
+		    target.GetComponent<AI>().DecActionTrue();
+		    target.GetComponent<Animator>().speed = 1;
 	    }
 	}
     

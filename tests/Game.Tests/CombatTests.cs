@@ -50,7 +50,7 @@ public abstract class CombatTest : GameTest, IDisposable
     }
 
     /// <summary>A live 1x1 hit box at (x, y) against layer, with its fields.</summary>
-    protected static Damager Hit(float x, float y, int damage, string layer, params object[] fields)
+    internal static Damager Hit(float x, float y, int damage, string layer, params object[] fields)
     {
         Damager hit = Scenes.Add<Damager>(Scenes.Node("Hit", null, x, y),
             "size", new Vector2(1, 1), "damage", damage, "Layers", (LayerMask)LayerMask.GetMask(layer));
@@ -120,7 +120,7 @@ public class CombatTests : CombatTest
 {
     #region Damage
     [Fact]
-    public void TheStandsHitHurtsAnEnemyOnceGivesMpAndPausesTime()
+    public void TheStandsHitHurtsEachEnemyOnceGivesMpAndPausesTime()
     {
         GameObject hero = Level();
         PlayerMP mp = hero.GetComponent<PlayerMP>();
@@ -144,6 +144,13 @@ public class CombatTests : CombatTest
         Assert.Equal(25, enemy.CurrentHP);
         Assert.Equal(mp0 + 10, (int)Inspector.Get(mp, "CurrentMP"));
         Assert.Equal(1f, Time.timeScale);
+
+        Unit behind = Enemy<AISharakuHosuke>(2.5f, 0);
+        Engine.Step();
+        Assert.Equal(25, behind.CurrentHP);
+        Assert.Equal(25, enemy.CurrentHP);
+        Assert.Equal(mp0 + 20, (int)Inspector.Get(mp, "CurrentMP"));
+        Assert.Equal(0.5f, Time.timeScale);
     }
 
     /// <summary>
@@ -215,6 +222,22 @@ public class CombatTests : CombatTest
         Assert.True(hero.transform.position.x < -0.5f);
         Engine.Run(0.4f);
         Assert.Equal(5, hero.GetComponent<Rigidbody2D>().velocity.x);
+    }
+
+    /// <summary>
+    /// A second freeze, landing through the hero's invulnerability, lasts its own time.
+    /// </summary>
+    [Fact]
+    public void ASecondFreezeHoldsTheHeroForItsWholeTime()
+    {
+        Animator animator = Level().GetComponent<Animator>();
+        Hit(0, 0, 5, "Player1", "dur", 0.5f, "animatorSpeed0", true);
+        Engine.Run(0.3f);
+        Hit(0, 0, 5, "Player1", "dur", 0.5f, "animatorSpeed0", true, "ignoreInvulnerable", true);
+        Engine.Run(0.3f);
+        Assert.Equal(0f, animator.speed);
+        Engine.Run(0.3f);
+        Assert.Equal(1f, animator.speed);
     }
 
     /// <summary>
@@ -515,7 +538,7 @@ public class CombatTests : CombatTest
 
     /// <summary>
     /// A max MP upgrade saves its id and one MP upgrade, and the next run's hero has 20 more MP;
-    /// Iggy always saves slot 9 and the Iggy flag.
+    /// Iggy always saves slot 9 and the Iggy flag. Neither is there to take again in the next run.
     /// </summary>
     [Theory]
     [InlineData(3, 5, 5, 1, false)]
@@ -533,6 +556,9 @@ public class CombatTests : CombatTest
         Restart();
         Assert.Equal(100 + 20 * mpUps, (int)Inspector.Get(Hero.GetComponent<PlayerMP>(), "MaximumMP"));
         Assert.Equal(100, Hero.MaximumHP);
+        Item<Items>(20, "types", type, "id", id, "Potion2", Engine.NewPrefab("Potion2"));
+        Engine.Step();
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Items>());
     }
 
     /// <summary>The level menu's restart, and the new hero spawned.</summary>

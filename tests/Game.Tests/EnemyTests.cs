@@ -102,6 +102,29 @@ public class EnemyTests : CombatTest
         Assert.True(meng.IsTriggerSet("MoveAttack"));
     }
 
+    /// <summary>
+    /// Bosses take their moves in turn: Avdol moves in attacking, then attacks where it stands;
+    /// Tomahawk Man moves in attacking, fires, then jumps.
+    /// </summary>
+    [Fact]
+    public void BossesTakeTheirMovesInTurn()
+    {
+        Level();
+        Animator[] bosses = { Enemy<AIAvdolS>(4, 0).GetComponent<Animator>(),
+            Enemy<AITomahawkMan>(4, 0, "bossSE", Scenes.Clips("tomahawk", 1)).GetComponent<Animator>() };
+        string[][] moves = { new[] { "MoveAttack", "Attack", "MoveAttack" }, new[] { "MoveAttack", "Attack", "Jump" } };
+        for (int turn = 0; turn < 3; turn++)
+        {
+            Engine.Step();
+            for (int b = 0; b < 2; b++)
+            {
+                Assert.True(bosses[b].IsTriggerSet(moves[b][turn]), moves[b][turn]);
+                bosses[b].ResetTrigger(moves[b][turn]);
+                bosses[b].Play("Idle");
+            }
+        }
+    }
+
     [Fact]
     public void ABossInViewPosesWhenTheHeroDiesAndTheLoseScreenFollows()
     {

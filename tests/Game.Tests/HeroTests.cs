@@ -34,6 +34,10 @@ public class HeroTests : GameTest
         Assert.True(Anim.IsTriggerSet("Spell"));
         Assert.True(StandAnim.IsTriggerSet("Spell"));
         Assert.Equal(0f, EnemyAnim.speed);
+        enemy.transform.position = new Vector3(100, 0, 0);
+        Charge(100);
+        Tap("C");
+        Assert.Equal(0, Mp);
         Engine.Run(3.4f);
         Assert.Equal(1f, EnemyAnim.speed);
     }
@@ -226,6 +230,11 @@ public class HeroTests : GameTest
         Assert.True(Anim.IsTriggerSet("Spell"));
         hero.SendMessage("AnimSpellWorld", 0f);
         Assert.Equal(0f, EnemyAnim.speed);
+        enemy.transform.position = new Vector3(100, 0, 0);
+        axe.StateIdle();
+        Charge(100);
+        Tap("C");
+        hero.SendMessage("AnimSpellWorld", 0f);
         Engine.Run(1.6f);
         Assert.Equal(1f, EnemyAnim.speed);
     }

@@ -159,6 +159,10 @@ public class LevelObjectTests : GameTest
         Scenes.Add<PlatformCatcher>(platform, "size", new Vector2(2, 1), "Layers", (LayerMask)LayerMask.GetMask("Player1"));
         Woken(platform);
         Assert.Equal(platform.transform, hero.transform.parent);
+        GameObject crate = Scenes.Node("Crate", null, 0.5f, -1);
+        crate.layer = LayerMask.NameToLayer("Player1");
+        crate.AddComponent<BoxCollider2D>();
+        Woken(crate);
 
         LevelTests.Put(hero, 5, 0);
         Assert.Null(hero.transform.parent);

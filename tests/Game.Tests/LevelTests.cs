@@ -347,6 +347,28 @@ public class LevelTests : GameTest
     }
 
     /// <summary>
+    /// A timed stun and freeze from before the fall, or a stun during it, neither gives the hero
+    /// back control nor its falling body before Iggy sets it down.
+    /// </summary>
+    [Fact]
+    public void TheCarryHoldsTheHeroThroughTimedHits()
+    {
+        GameObject hero = Level();
+        Pit();
+        CombatTest.Hit(0, 0, 5, "Player1", "dur", 0.3f, "rigidbodyKinematic", true);
+        Engine.Step();
+        Put(hero, 20, -1);
+        CombatTest.Hit(20, -1, 5, "Player1", "dur", 0.1f, "ignoreInvulnerable", true);
+        Engine.Run(0.4f);
+        Assert.False((bool)Inspector.Get(hero.GetComponent<PlayerControl>(), "control"));
+        Assert.Equal(RigidbodyType2D.Kinematic, hero.GetComponent<Rigidbody2D>().bodyType);
+        Engine.Run(0.5f);
+        Assert.Equal(new Vector2(17, 0), (Vector2)hero.transform.position);
+        Assert.True((bool)Inspector.Get(hero.GetComponent<PlayerControl>(), "control"));
+        Assert.Equal(RigidbodyType2D.Dynamic, hero.GetComponent<Rigidbody2D>().bodyType);
+    }
+
+    /// <summary>
     /// With no tries left, or for a hero the pit's type does not carry (type 0: Dio, 4; type 1: all
     /// but gac), the pit kills and the stage is lost.
     /// </summary>
