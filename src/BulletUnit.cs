@@ -48,6 +48,6 @@ public class BulletUnit : Unit
 	
         if(GetComponent<Rigidbody2D>() != null) GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 
-        damager.enabled = false;
+        if (damager != null) damager.enabled = false;
 	}
 }

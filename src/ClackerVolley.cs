@@ -37,10 +37,11 @@ public class ClackerVolley : Bullet
             if (0 == Vector2.Distance(targetV2, transform.position))
             {
                 step = 1;
-                damager.ClearIgnoreList();
-                // The outgoing hit uses dmg[0]; on the way back the ignore list is cleared and the
-                // damage becomes dmg[1], so each target can be hit twice.
+                // The outgoing hit uses dmg[0]; on the way back the damage becomes dmg[1] and the
+                // ignore list is cleared (its armor floor taken from dmg[1]), so each target can be
+                // hit twice.
                 damager.damage = dmg[1];
+                damager.ClearIgnoreList();
             }
         }
         else if(1 == step)

@@ -91,7 +91,7 @@ public class LevelManager : Singleton<LevelManager>
 		if(allStageInfo.stageInfos[stageID].GameType == 3){
 			player = Instantiate(miniGamePlayer[0], playerPos, miniGamePlayer[0].transform.rotation);
 		}else if(allStageInfo.stageInfos[stageID].GameType == 4){
-			player = Instantiate(miniGamePlayer[1], playerPos, miniGamePlayer[0].transform.rotation);
+			player = Instantiate(miniGamePlayer[1], playerPos, miniGamePlayer[1].transform.rotation);
 		}else{
 			if(characterID == 5 && skinIDTan == 1)
 				player = Instantiate(playerPrefab[8], playerPos, playerPrefab[8].transform.rotation);

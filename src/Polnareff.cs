@@ -141,7 +141,7 @@ public class Polnareff : PlayerControl
     {
         if (CurrentHP <= 0) return false;
         if (!ignoreInvulnerable && Invulnerable) return false;
-        if (shield) return false;
+        if (!ignoreShield && shield) return false;
         // While the guard window is open, hits from in front below 15 damage are blocked with a
         // sound.
         if (IsFacingV2(attackerV2) && damage < 15 && fs)

@@ -62,6 +62,8 @@ public class UISlider : MonoBehaviour
                 fill[0].sizeDelta = new Vector2(Mathf.Ceil(value / 2f), fill[0].sizeDelta.y);
                 if (bufferedFillingCoroutine != null)
                 {
+                    // As in type 5, the trailing bar goes on from its current width.
+                    currentFillAmount = fill[1].sizeDelta.x;
                     StopCoroutine(bufferedFillingCoroutine);
                 }
                 // Only one trailing animation runs at a time. A new hit restarts it toward the new
