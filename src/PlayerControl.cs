@@ -411,10 +411,13 @@ public class PlayerControl : Unit
 
     public void RigidbodyKinematic(float dur)
     {
+        // A timed call leaves a -1 one (kinematic, no timed restore pending) as it is.
+        if (dur != -1 && body2D.bodyType == RigidbodyType2D.Kinematic && RigidbodyDynamicCoroutine == null) return;
         body2D.bodyType = RigidbodyType2D.Kinematic;
         // -1 leaves the body kinematic until RigidbodyDynamic is called directly; any new call
         // cancels the pending timed one.
         if (RigidbodyDynamicCoroutine != null) StopCoroutine(RigidbodyDynamicCoroutine);
+        RigidbodyDynamicCoroutine = null;
         if (dur != -1)
         {
             RigidbodyDynamicCoroutine = StartCoroutine(RigidbodyDynamic(dur));
@@ -424,6 +427,7 @@ public class PlayerControl : Unit
     IEnumerator RigidbodyDynamic(float dur)
     {
         yield return new WaitForSeconds(dur);
+        RigidbodyDynamicCoroutine = null;
         RigidbodyDynamic();
     }
 

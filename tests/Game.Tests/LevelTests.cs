@@ -347,8 +347,8 @@ public class LevelTests : GameTest
     }
 
     /// <summary>
-    /// A timed stun and freeze from before the fall, or a stun during it, neither gives the hero
-    /// back control nor its falling body before Iggy sets it down.
+    /// A timed stun and freeze from before the fall, or from during it, gives the hero back neither
+    /// control nor its falling body before Iggy sets it down.
     /// </summary>
     [Fact]
     public void TheCarryHoldsTheHeroThroughTimedHits()
@@ -358,7 +358,7 @@ public class LevelTests : GameTest
         CombatTest.Hit(0, 0, 5, "Player1", "dur", 0.3f, "rigidbodyKinematic", true);
         Engine.Step();
         Put(hero, 20, -1);
-        CombatTest.Hit(20, -1, 5, "Player1", "dur", 0.1f, "ignoreInvulnerable", true);
+        CombatTest.Hit(20, -1, 5, "Player1", "dur", 0.1f, "rigidbodyKinematic", true, "ignoreInvulnerable", true);
         Engine.Run(0.4f);
         Assert.False((bool)Inspector.Get(hero.GetComponent<PlayerControl>(), "control"));
         Assert.Equal(RigidbodyType2D.Kinematic, hero.GetComponent<Rigidbody2D>().bodyType);
