@@ -185,14 +185,14 @@ public class CameraController : Singleton<CameraController>
     {
         if (cameraTrigger == null) return;
 
-        float U = cameraTrigger.right;
-        _xMax = cameraTrigger.transform.position.x + (U *25);
-        float D = cameraTrigger.left;
-        _xMin = cameraTrigger.transform.position.x - (D*25);
-        float R = cameraTrigger.up;
-        _yMax = cameraTrigger.transform.position.y + (R*14);
-        float L = cameraTrigger.down;
-        _yMin = cameraTrigger.transform.position.y - (L*14);
+        float R = cameraTrigger.right;
+        _xMax = cameraTrigger.transform.position.x + (R *25);
+        float L = cameraTrigger.left;
+        _xMin = cameraTrigger.transform.position.x - (L*25);
+        float U = cameraTrigger.up;
+        _yMax = cameraTrigger.transform.position.y + (U*14);
+        float D = cameraTrigger.down;
+        _yMin = cameraTrigger.transform.position.y - (D*14);
     }
 
 	

@@ -237,11 +237,11 @@ public class Dio : PlayerControl
 
         // Knives thrown during the time stop sit still as DioKnife objects; on exit each is
         // swapped for a moving knife fired the way it faced, then hidden.
-        foreach(DioKnife dolKnife in FindObjectsOfType<DioKnife>())
+        foreach(DioKnife dioKnife in FindObjectsOfType<DioKnife>())
         {
-            gunnerKnife1.transform.position = dolKnife.transform.position;
-            gunnerKnife1.Fire(0 == dolKnife.transform.rotation.y, null);
-            dolKnife.gameObject.SetActive(false);
+            gunnerKnife1.transform.position = dioKnife.transform.position;
+            gunnerKnife1.Fire(0 == dioKnife.transform.rotation.y, null);
+            dioKnife.gameObject.SetActive(false);
         }
     }
 

@@ -298,8 +298,8 @@ public class Joestar : PlayerControl
         }
         
         // Target point is 10 units ahead in the facing direction, e.g. x 5 facing left gives x -5.
-        float ClackerVolleyVelocity = (isFacingRight ? 10 : -10);
-        clackerVolley.StartMove(this, new Vector2(ClackerVolleyVelocity + transform.position.x, transform.position.y));
+        float targetOffsetX = (isFacingRight ? 10 : -10);
+        clackerVolley.StartMove(this, new Vector2(targetOffsetX + transform.position.x, transform.position.y));
     }
 
     public void ClackerVolleyBack()

@@ -604,7 +604,7 @@ public class PlayerControl : Unit
 
         if (iggying) return;
 
-        int tt = Singleton<AbysmManager>.Instance.GetAbysmType();
+        int abysmType = Singleton<AbysmManager>.Instance.GetAbysmType();
 
         // With no uses left, falling in always kills.
         if (Singleton<AbysmManager>.Instance.GetAbysmTimes() == 0)
@@ -613,7 +613,7 @@ public class PlayerControl : Unit
             return;
         }
         //塔
-        else if (tt == 0)
+        else if (abysmType == 0)
         {
             // For type 0, only these characters are carried out; the rest die.
             if (charName == CharName.jot || charName == CharName.kak || charName == CharName.pol || charName == CharName.avd)
@@ -625,13 +625,13 @@ public class PlayerControl : Unit
             else UpdataHPdeath();
         }
         //胤
-        else if (tt == 1 && charName == CharName.gac)
+        else if (abysmType == 1 && charName == CharName.gac)
         {
             iggying = true;
             Singleton<AbysmManager>.Instance.IggyIng(v2, this);
             Iggy(true);
         }
-        else if (tt == 1) UpdataHPdeath();
+        else if (abysmType == 1) UpdataHPdeath();
     }
 
     public void Iggy(bool enter)

@@ -26,12 +26,11 @@ public static class Raycast
                 ShootAngle = 18 - (k + InitAngle);
             }
 
-            // x holds the sine and y the cosine, and they are swapped, so the direction is (cos,
-            // sin) of 10 * step degrees.
-            float x = Mathf.Sin(Mathf.Deg2Rad * 10 * ShootAngle);
-            float y = Mathf.Cos(Mathf.Deg2Rad * 10 * ShootAngle);
-            vector.x = y;
-            vector.y = x;
+            // The direction is (cos, sin) of 10 * step degrees.
+            float y = Mathf.Sin(Mathf.Deg2Rad * 10 * ShootAngle);
+            float x = Mathf.Cos(Mathf.Deg2Rad * 10 * ShootAngle);
+            vector.x = x;
+            vector.y = y;
 
             RaycastHit2D RC = SetRaycast(position, vector, Distance, TargetLayerMask, color, true);
 

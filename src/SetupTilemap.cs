@@ -18,12 +18,12 @@ public class SetupTilemap : MonoBehaviour
         alreadyTriggered = true;
 
         // Assumes this trigger sits two levels below the section root, whose position offsets v2.
-        GameObject missile = transform.parent.parent.gameObject;
+        GameObject root = transform.parent.parent.gameObject;
         // The next section is placed at v2 relative to that root, e.g. root x 20 and v2 x 30 gives
         // x 50.
-        Vector2 pairing = new Vector2(v2.x + missile.transform.position.x, v2.y + missile.transform.position.y);
+        Vector2 pos = new Vector2(v2.x + root.transform.position.x, v2.y + root.transform.position.y);
 
-        Singleton<LevelManager>.Instance.SetupTilemap(ID, pairing);
+        Singleton<LevelManager>.Instance.SetupTilemap(ID, pos);
     }
 
 }
