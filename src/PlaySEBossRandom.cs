@@ -9,7 +9,6 @@ public class PlaySEBossRandom : StateMachineBehaviour
         // The int overload leaves out the top value, so every clip can be picked; an empty Sfx
         // throws.
         int i = Random.Range(0, Sfx.Length);
-        AudioClip a = Sfx[i];
-        PersistentSingleton<SoundManager>.Instance.PlayBossSE(a);
+        PersistentSingleton<SoundManager>.Instance.PlayBossSE(Sfx[i]);
     }
 }

@@ -172,12 +172,12 @@ public class Shoot : MonoBehaviour
 
     float IntToPI(int shootAngle)
     {
-        return (float)(Mathf.PI * ((float)shootAngle / (float)180));
+        return Mathf.PI * ((float)shootAngle / 180);
     }
 
     float IntToCos(int shootAngle)
     {
-        return Mathf.Cos((float)(Mathf.PI * ((float)shootAngle / 180)));
+        return Mathf.Cos(Mathf.PI * ((float)shootAngle / 180));
     }
 
 }

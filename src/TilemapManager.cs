@@ -13,9 +13,9 @@ public class TilemapManager : Singleton<TilemapManager>
 	{
 		// Ids from 100 index miniGame from zero, so 102 picks miniGame[2].
 		if(id > 99){
-			newTilemap = Instantiate(miniGame[id - 100], vector2, Quaternion.identity) as GameObject;
+			newTilemap = Instantiate(miniGame[id - 100], vector2, Quaternion.identity);
 		}else{
-			newTilemap = Instantiate(Tilemaps[id], vector2, Quaternion.identity) as GameObject;
+			newTilemap = Instantiate(Tilemaps[id], vector2, Quaternion.identity);
 		}
 		// Keeps the previous map so that UninstallTilemap can remove it after the switch.
 		preTilemap = currTilemap;
