@@ -114,7 +114,7 @@ public abstract class CombatTest : GameTest, IDisposable
 }
 
 /// <summary>
-/// Jobs 16 (damage), 17 (projectiles and spawners), 18 (items), 20 (time stop) and 23 (HUD).
+/// Damage, projectiles and spawners, items, time stop and the HUD.
 /// </summary>
 public class CombatTests : CombatTest
 {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 15: enemies and bosses through the AI base: decisions, actions, animation events, intros,
+/// Enemies and bosses through the AI base: decisions, actions, animation events, intros,
 /// deaths and victories.
 /// </summary>
 public class EnemyTests : CombatTest

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13 (the heroes: moves, attacks, skills, MP, stands, summons and skill upgrades) and job 14
-/// (the mini-game car), played in a level through the keys and the animation events the engine
+/// The heroes (moves, attacks, skills, MP, stands, summons and skill upgrades) and the mini-game
+/// car, played in a level through the keys and the animation events the engine
 /// would call. The heroes and the car are the prefabs of Scenes' Level scene.
 /// </summary>
 public class HeroTests : GameTest

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The level's objects (job 26): doors and tilemap triggers, the boss intro volley, platforms,
+/// The level's objects: doors and tilemap triggers, the boss intro volley, platforms,
 /// placement helpers, the fader, dialogue box, tips and the in-level restart.
 /// </summary>
 public class LevelObjectTests : GameTest

@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// The level flow: LevelManager start, victory and lose, sections and checkpoints, the game timer,
-/// pits, the camera, pause and hit pause, and input (jobs 10, 11, 12, 19, 21, 24, 25).
+/// pits, the camera, pause and hit pause, and input.
 /// </summary>
 public class LevelTests : GameTest
 {
@@ -50,7 +50,7 @@ public class LevelTests : GameTest
         return s;
     }
 
-    #region Level (job 10)
+    #region Level
     [Fact]
     public void StartLaysOutTheButtonsPlaysTheStageBgmAndSpawnsTheHeroAtTheCheckpointAfterOneSecond()
     {
@@ -208,7 +208,7 @@ public class LevelTests : GameTest
     }
     #endregion
 
-    #region Sections and checkpoints (job 11)
+    #region Sections and checkpoints
     /// <summary>
     /// Sections chain: a SetupTilemap two levels under a section root places the next one at v2
     /// from that root; an UninstallTilemap removes the section before the current one.
@@ -280,7 +280,7 @@ public class LevelTests : GameTest
     }
     #endregion
 
-    #region Game timer (job 12)
+    #region Game timer
     [Theory]
     [InlineData(125f, true, "0205")]
     [InlineData(4000f, true, "6000")]
@@ -300,7 +300,7 @@ public class LevelTests : GameTest
     }
     #endregion
 
-    #region Pits (job 19)
+    #region Pits
     /// <summary>
     /// A pit at x 20 whose floor is the ground's top, 4 wide, sending the hero back to (17, 0).
     /// </summary>
@@ -392,7 +392,7 @@ public class LevelTests : GameTest
     }
     #endregion
 
-    #region Camera (job 21)
+    #region Camera
     [Theory]
     [InlineData(2560, 1080, 0.125f, 0f, 0.75f, 1f)]
     [InlineData(1024, 768, 0f, 0.125f, 1f, 0.75f)]
@@ -447,7 +447,7 @@ public class LevelTests : GameTest
     }
     #endregion
 
-    #region Pause (job 24)
+    #region Pause
     [Fact]
     public void PauseFreezesTimeTheTimerAndTheHeroUntilResumed()
     {
@@ -482,7 +482,7 @@ public class LevelTests : GameTest
     }
     #endregion
 
-    #region Input (job 25)
+    #region Input
     static InputManager Control => GameObject.Find("Control").GetComponent<InputManager>();
 
     static InputManager.ButtonStates State(string button) => (InputManager.ButtonStates)typeof(InputManager).GetProperty(button).GetValue(Control);

@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// The game data, the title, stage select with its info panel, character select, the skill menu,
-/// options, the loading screen, achievements and OpenURL (jobs 1-9 and 27).
+/// options, the loading screen, achievements and OpenURL.
 /// </summary>
 public class MenuTests : GameTest
 {
@@ -111,7 +111,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 1: game data
+    #region Game data
     [Fact]
     public void GameDataInitWritesTheStageAndSkillTablesItShipsWith()
     {
@@ -141,7 +141,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 2: title
+    #region Title
     [Fact]
     public void TitleKeepsSavesWritesMissingOnesAndOpensStageSelectAfterOneSecond()
     {
@@ -168,7 +168,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 3: stage select
+    #region Stage select
     [Fact]
     public void StageSelectVoicesTheStageAndStoresItOnlyOnOK()
     {
@@ -191,7 +191,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 4: stage info
+    #region Stage info
     [Fact]
     public void StageInfoShowsNamesTimesCompletenessAndThePhoto()
     {
@@ -232,7 +232,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 5: character select
+    #region Character select
     [Fact]
     public void CharacterSelectRestoresTheHeroStoresSkinAndShowsLocks()
     {
@@ -278,7 +278,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 6: skill menu
+    #region Skill menu
     [Fact]
     public void BuyingASkillSpendsPointsAndTheHeroSpawnsWithIt()
     {
@@ -340,7 +340,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 7: options
+    #region Options
     [Fact]
     public void OptionsApplyLiveAreSavedOnDoneAndReadBack()
     {
@@ -394,7 +394,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 8: loading screen
+    #region Loading screen
     [Fact]
     public void LoadingScreenGradesTheStageThenOpensTheLevel()
     {
@@ -432,7 +432,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 9: achievements
+    #region Achievements
     [Fact]
     public void StageClearUnlocksSavesAndShowsThePopUp()
     {
@@ -502,7 +502,7 @@ public class MenuTests : GameTest
     }
     #endregion
 
-    #region Job 27: OpenURL
+    #region OpenURL
     [Fact]
     public void OpenURLOpensTheAddressSetInTheInspector()
     {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// SoundManager (job 22): music by key with intro/loop pairs, game-over tracks, system, player
+/// SoundManager: music by key with intro/loop pairs, game-over tracks, system, player
 /// and boss sounds, volumes.
 /// </summary>
 public class SoundTests : GameTest
