@@ -286,8 +286,8 @@ public class AILexnol : AI
         {
             if (actionStep == 0)
             {
-                // After the dash, the shadow is hidden and the boss jumps 4 units past the player;
-                // step 1 then drops 4 units back down.
+                // After the dash, the shadow is hidden and the boss jumps 4 units up at the player's x;
+                // step 1 of intro1 then drops 4 units back down.
                 if (DashTowardsPlayer(0, 2))
                 {
                     aILexnolShadow.Ctrl(false);
@@ -575,6 +575,6 @@ public class AILexnol : AI
     /// </summary>
     public override void Deathrattle()
     {
-        base.transform.position = new Vector2(transform.position.x, initPosition.y);
+        transform.position = new Vector2(transform.position.x, initPosition.y);
     }
 }

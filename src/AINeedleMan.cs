@@ -53,9 +53,8 @@ public class AINeedleMan : AI
         }
         else if (selectAction == 1)
         {
-            // Each move is a hop of some height and forward distance. The matching step 1 in
-            // UpdateAction hops back by the same distance with a negative offset, so the boss ends
-            // near where it started.
+            // The hop goes 2 units forward and 5 up. The matching step 1 in UpdateAction goes 2
+            // forward again and 5 back down, so the boss lands at the height it started from.
             ActionMoveTowardsTargetOffsetBoss(Target.alertTarget, Action.jump, Target.self, 2, Target.self, 5, 0, Action.jump);
         }
         else if (selectAction == 2)
@@ -69,8 +68,8 @@ public class AINeedleMan : AI
     }
 
     /// <summary>
-    /// Every jump action has two steps: step 0 hops out and step 1 hops back, then the boss returns
-    /// to idle.
+    /// Every jump action has two steps: step 0 hops up and step 1 drops back down, then the boss
+    /// returns to idle.
     /// </summary>
     public override void UpdateAction()
     {
@@ -82,8 +81,8 @@ public class AINeedleMan : AI
                 {
                     if (JumpTowardsV2(actionPoint, 1))
                     {
-                        // Action.none as the next action means no further chaining once the return
-                        // hop lands.
+                        // Action.none as the trigger sets no new animation trigger for the second
+                        // hop.
                         ActionMoveTowardsTargetOffsetBoss(Target.none, Action.none, Target.self, 2, Target.self, -5, 1, Action.jump);
                     }
                 }
@@ -104,8 +103,8 @@ public class AINeedleMan : AI
                 {
                     if (JumpTowardsV2(actionPoint, 1))
                     {
-                        // The out-hop of 0 height and 4 distance is mirrored by -4 here. Keep
-                        // these values paired.
+                        // The out-hop of 4 units straight up is mirrored by -4 here. Keep these
+                        // values paired.
                         ActionMoveTowardsTargetOffsetBoss(Target.none, Action.jumpAttack, Target.self, 0, Target.self, -4, 1, Action.jumpAttack);
                     }
                 }
@@ -126,8 +125,8 @@ public class AINeedleMan : AI
                 {
                     if (JumpTowardsV2(actionPoint, 1))
                     {
-                        // The double jump chains into a jumpAttack return over -8, not into
-                        // another jumpJump.
+                        // The drop of 8 back down plays the jumpAttack trigger; the action stays
+                        // jumpJump for step 1.
                         ActionMoveTowardsTargetOffsetBoss(Target.none, Action.jumpAttack, Target.self, 0, Target.self, -8, 1, Action.jumpJump);
                     }
                 }

@@ -115,8 +115,6 @@ namespace UnityEngine
             return value;
         }
 
-        /// <summary>Types the engine serializes: primitives, enums, strings, engine objects, structs and
-        /// [Serializable] classes, and arrays or lists of those.</summary>
         /// <summary>A script's field that Unity's serializer keeps: public or [SerializeField], not
         /// [NonSerialized], of a type the engine serializes.</summary>
         internal static bool SerializedField(FieldInfo f)
@@ -125,6 +123,8 @@ namespace UnityEngine
                 && Serialized(f.FieldType);
         }
 
+        /// <summary>Types the engine serializes: primitives, enums, strings, engine objects, structs and
+        /// [Serializable] classes, and arrays or lists of those.</summary>
         internal static bool Serialized(Type t)
         {
             if (t.IsArray)
